@@ -16,6 +16,7 @@ public class CreditsMenuSystem : MonoBehaviour
 	public Texture g_blankTexture;
 	
 	public Texture g_VelsaNorTexture;
+	public Texture g_iFightBearsTexture;
 	public Texture g_mivoNorTexture;
 	
 	private BaseMenu g_creditsMenu;

@@ -137,14 +137,14 @@ public class ChopperSelectMenu : BaseMenu
 		m_world = m_superCore.getChosenWorld();
 		if (m_world == -1)
 		{
-			m_world = (int)LevelHandler.World.WorldOne;
+			m_world = (int)LevelHandler.World.Easy;
 			m_superCore.setChosenWorld(m_world);
 		}
 		m_level = m_superCore.getChosenLevel();
 		m_levelIndex = LevelHandler.worldGetLevelIndex(m_world, m_level);
 		if (m_levelIndex == -1)
 		{
-			m_levelIndex = (int)LevelHandler.WorldOne.WaspFactory;
+			m_levelIndex = 0;
 			m_level = LevelHandler.worldGetLevel(m_world, m_levelIndex);
 			m_superCore.setChosenLevel(m_level);
 		}
@@ -205,7 +205,7 @@ public class ChopperSelectMenu : BaseMenu
 				{
 					chopperPrefab = m_beginnerChopper;
 				}
-				else if (m_chopper == (int)ChopperHandler.ChopperType.DoubleRotor)
+				else if (m_chopper == (int)ChopperHandler.ChopperType.DualRotor)
 				{
 					chopperPrefab = m_doubleRotorChopper;
 				}
@@ -487,7 +487,7 @@ public class ChopperSelectMenu : BaseMenu
 				chopperNameString = "Rookie 1000";
 				chopperDescriptionString = "For beginners. This Chopper can't beat Normal Difficulty Target Times.";
 				break;
-			case (int)ChopperHandler.ChopperType.DoubleRotor:
+			case (int)ChopperHandler.ChopperType.DualRotor:
 				chopperNameString = "Twin Spinner";
 				chopperDescriptionString = "Heavy Duty! Twice the fun!!";
 				break;
