@@ -24,6 +24,12 @@ static class Scenes
 	internal static void RegisterPrefabs()
 	{
 		foreach (string name in s_heliPrefabs) Resources.s_assets[name] = Heli(name);
+		LevelHandler.poke();
+		for (int i = 0; i < LevelHandler.getNumberOfLevels(); i++)
+		{
+			string shot = "LevelShots/" + LevelHandler.getLevelShotName(i);
+			Resources.s_assets[shot] = new Texture(shot);
+		}
 	}
 
 	static GameObject Heli(string name)
@@ -178,9 +184,11 @@ static class Scenes
 		Add<UnlockHeliSpawnerScript>(spawn).g_unlockStingGO = Sound("UnlockSting");
 	}
 
-	// One plain level serves every level scene.
+	// One plain level serves every level scene. Its scripts start in the order they are made: the level's mode and
+	// the chopper first, as the game's script order has them.
 	static void Level()
 	{
+		Add<LevelDataScript>(Make("LevelData"));
 		GameObject monitor = Make("GameMonitor");
 		Add<GameMonitorScript>(monitor);
 		GameObject pad = Make("landingpad");
@@ -188,9 +196,8 @@ static class Scenes
 		Add<Collider>(pad);
 		Add<SuperHeliControllerScript>(Make("SuperHeliController"));
 		Make("Spawn", "Spawn").transform.position = new Vector3(0f, 1f, 0f);
-		Add<FlowGO>(Make("Flow"));
 		Add<HeliSpawnerScript>(Make("HeliSpawner"));
-		Add<LevelDataScript>(Make("LevelData"));
+		Add<FlowGO>(Make("Flow"));
 		for (int i = 1; i <= 3; i++)
 		{
 			GameObject gem = Make("Gem" + i, "Gem");
@@ -204,9 +211,9 @@ static class Scenes
 			Add<PlayAudio>(Sound(sfx));
 		Sound("MotorHighSFXer");
 		Add<OOBWarning>(Make("OOBWarning", "OOBWarning"));
-		GameObject timer = Make("Timer");
-		Add<TimerScript>(timer);
-		Add<TargetTimeScript>(timer);
+		// TimerScript hides its own object until play starts, so the goal display stands on an object of its own.
+		Add<TimerScript>(Make("Timer"));
+		Add<TargetTimeScript>(Make("TargetTime"));
 		Add<PauseMenuSystem>(Make("PauseMenuSystem"));
 		Add<ResultsMenuSystem>(Make("ResultsMenuSystem")).g_awardStingGO = Sound("AwardSting");
 		Add<LevelMusicManagerScript>(Music());
@@ -278,7 +285,7 @@ static class Scenes
 		circling.m_pivotGO = pivot;
 		circling.m_radius = PieceSize;
 		circling.m_timeForOneRevolution = PieceSeconds;
-		Add<ExpanderScript>(Make("Expander"));
+		Add<ExpanderScript>(Make("Expander", "Untagged", Make("ExpanderBase"))).transform.localPosition = new Vector3(PieceSize, 0f, 0f);
 		RockInPlay rock = Add<RockInPlay>(Make("Rocker"));
 		rock.speed = PieceSpeed;
 		rock.m_maximumDeflection = PieceSpeed;

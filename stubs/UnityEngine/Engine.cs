@@ -73,7 +73,8 @@ namespace UnityEngine
 		{
 			errors.Add(e);
 			log.WriteLine(e.GetType().Name + ": " + e.Message);
-			log.WriteLine(e.StackTrace);
+			foreach (string line in e.StackTrace.Split('\n'))
+				if (!line.Contains("System.Reflection") && !line.Contains("InvokeStub_")) log.WriteLine(line.TrimEnd());
 		}
 
 		static List<MonoBehaviour> Running()
@@ -139,6 +140,7 @@ namespace UnityEngine
 				List<Component> toAwake = s_toAwake;
 				s_toAwake = null;
 				foreach (Component c in toAwake) Send(c, "Awake");
+				DestroyPending();
 			}
 		}
 

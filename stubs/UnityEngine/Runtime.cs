@@ -30,7 +30,7 @@ namespace UnityEngine
 	{
 		static readonly HashSet<KeyCode> s_held = new HashSet<KeyCode>(), s_down = new HashSet<KeyCode>(), s_up = new HashSet<KeyCode>();
 		static readonly HashSet<string> s_buttons = new HashSet<string>();
-		static bool s_mouseHeld, s_mouseDown, s_mouseUp;
+		static bool s_mouseHeld, s_mouseDown;
 		static Vector3 s_mouse;
 
 		public static bool GetKey(KeyCode key) { return s_held.Contains(key); }
@@ -52,7 +52,6 @@ namespace UnityEngine
 		internal static void MouseButton(bool down)
 		{
 			if (down && !s_mouseHeld) s_mouseDown = true;
-			if (!down && s_mouseHeld) s_mouseUp = true;
 			s_mouseHeld = down;
 		}
 		internal static void EndFrame()
@@ -61,7 +60,6 @@ namespace UnityEngine
 			s_up.Clear();
 			s_buttons.Clear();
 			s_mouseDown = false;
-			s_mouseUp = false;
 		}
 		internal static void Reset() { EndFrame(); s_held.Clear(); s_mouseHeld = false; s_mouse = Vector3.zero; }
 	}
