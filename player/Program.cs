@@ -106,7 +106,7 @@ public class Player
 	{
 		foreach (Drawn d in GUI.drawn)
 		{
-			if (d.color.a < 0.01f) continue;
+			if (d.color.a < 0.01f || d.text == "") continue;
 			string what = d.text != null ? "label \"" + d.text.Replace("\n", "\\n") + "\"" : "texture " + d.texture;
 			m_out.WriteLine(what + " " + d.rect + (d.color.a < 0.99f ? string.Format(CultureInfo.InvariantCulture, " alpha {0:0.00}", d.color.a) : ""));
 		}

@@ -13,6 +13,8 @@ static class Scenes
 	const float TitleAppearSeconds = 1f;
 	const float HeliEnginePower = 20f, HeliSteerPower = 1f, HeliSelfRightTorque = 10f, HeliDrag = 1f, RotorSpeed = 360f;
 	const float PieceSpeed = 30f, PieceSeconds = 4f, PieceSize = 1f, SparkSeconds = 0.5f;
+	// Curves whose zero would hide the screen's text and stars, or stop its time: a flat 1.
+	const float ShownCurve = 1f;
 
 	static readonly string[] s_heliPrefabs = { "HeliBeginnerPrefab", "HeliChinookBeginnerPrefab", "HeliProPrefab", "HeliSuperProPrefab", "HeliUfoPrefab", "HeliAttackPrefab" };
 	static readonly List<GameObject> s_built = new List<GameObject>();
@@ -67,6 +69,13 @@ static class Scenes
 	}
 
 	static T Add<T>(GameObject go) where T : Component, new() { return go.AddComponent<T>(); }
+
+	static AnimationCurve Flat(float value)
+	{
+		AnimationCurve curve = new AnimationCurve();
+		curve.AddKey(0f, value);
+		return curve;
+	}
 
 	// A music player: its AudioSource plays on awake, as the scene's does.
 	static GameObject Music(string name = "Music")
@@ -167,7 +176,7 @@ static class Scenes
 
 	static void GameComplete()
 	{
-		Add<GameCompleteMenuSystem>(Make("GameCompleteMenuSystem"));
+		Add<GameCompleteMenuSystem>(Make("GameCompleteMenuSystem")).g_appearAlphaCurve = Flat(ShownCurve);
 		Add<GameCompleteMusicScript>(Music());
 		Make("Spawn", "Spawn");
 		GameObject firework = Make("Firework");
@@ -178,7 +187,9 @@ static class Scenes
 
 	static void Unlock()
 	{
-		Add<UnlockMenuSystem>(Make("UnlockMenuSystem"));
+		UnlockMenuSystem menus = Add<UnlockMenuSystem>(Make("UnlockMenuSystem"));
+		menus.g_appearAlphaCurve = Flat(ShownCurve);
+		menus.g_timeBendCurve = Flat(ShownCurve);
 		GameObject spawn = Make("Spawn", "Spawn");
 		Add<ChopperUnlockMovementScript>(spawn);
 		Add<UnlockHeliSpawnerScript>(spawn).g_unlockStingGO = Sound("UnlockSting");
@@ -215,7 +226,10 @@ static class Scenes
 		Add<TimerScript>(Make("Timer"));
 		Add<TargetTimeScript>(Make("TargetTime"));
 		Add<PauseMenuSystem>(Make("PauseMenuSystem"));
-		Add<ResultsMenuSystem>(Make("ResultsMenuSystem")).g_awardStingGO = Sound("AwardSting");
+		ResultsMenuSystem results = Add<ResultsMenuSystem>(Make("ResultsMenuSystem"));
+		results.g_awardStingGO = Sound("AwardSting");
+		results.m_starAppearCurve = Flat(ShownCurve);
+		results.m_starAppearAlphaCurve = Flat(ShownCurve);
 		Add<LevelMusicManagerScript>(Music());
 		GameObject camera = Make("Main Camera", "MainCamera");
 		Add<Camera>(camera);

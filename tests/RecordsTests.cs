@@ -216,6 +216,10 @@ public class RecordsTests : IDisposable
 	{
 		SuperCore core = Load();
 		for (int level = 0; level < 32; level++)
+			Run(core, level, 99f, true);
+		Assert.False(core.isChopperUnlocked(ChopperHandler.ChopperType.Attack));
+
+		for (int level = 0; level < 32; level++)
 			Run(core, level, 99f, false); // perfect, never fast
 		Assert.True(core.isChopperUnlocked(ChopperHandler.ChopperType.Attack));
 		Assert.False(core.isChopperUnlocked(ChopperHandler.ChopperType.SuperPro));
