@@ -36,8 +36,9 @@ namespace UnityEngine
 		// Clears everything: a new run of the game.
 		internal static void Reset()
 		{
+			foreach (GameObject go in SceneObjects()) Destroy(go);
+			DestroyPending();
 			s_objects.Clear();
-			s_toDestroy.Clear();
 			errors.Clear();
 			quit = false;
 			s_fixedTime = 0f;
