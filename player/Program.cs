@@ -113,10 +113,13 @@ public class Player
 		List<string> playing = new List<string>();
 		foreach (GameObject go in Engine.SceneObjects())
 			foreach (AudioSource source in go.GetComponents<AudioSource>())
-				if (source.isPlaying && source.enabled) playing.Add(go.name);
+				if (source.isPlaying && source.enabled)
+					playing.Add(go.name + (source.volume < 0.995f ? string.Format(CultureInfo.InvariantCulture, " (volume {0:0.00})", source.volume) : ""));
 		m_out.WriteLine("playing: " + (playing.Count > 0 ? string.Join(", ", playing) : "nothing"));
 		GameObject heli = HeliSpawnerScript.getHeli();
 		if (heli != null) m_out.WriteLine("chopper at " + heli.transform.position);
+		GameObject pad = GameObject.Find("landingpad");
+		if (pad != null) m_out.WriteLine("landing pad colour " + pad.renderer.material.color);
 	}
 
 	public static int Main(string[] args)

@@ -12,7 +12,7 @@ static class Scenes
 	const float SplashFadeSeconds = 1f, SplashActiveSeconds = 2f, SplashAudioSeconds = 0.5f;
 	const float TitleAppearSeconds = 1f;
 	const float HeliEnginePower = 20f, HeliSteerPower = 1f, HeliSelfRightTorque = 10f, HeliDrag = 1f, RotorSpeed = 360f;
-	const float PieceSpeed = 30f, PieceSeconds = 4f, PieceSize = 1f, SparkSeconds = 0.5f;
+	const float PieceSpeed = 30f, PieceSeconds = 4f, PieceSize = 1f, SparkSeconds = 0.5f, SoundSeconds = 1f;
 	// Curves whose zero would hide the screen's text and stars, or stop its time: a flat 1.
 	const float ShownCurve = 1f;
 
@@ -81,14 +81,14 @@ static class Scenes
 	static GameObject Music(string name = "Music")
 	{
 		GameObject music = Make(name, "MusicPlayer");
-		Add<AudioSource>(music).isPlaying = true;
+		Add<AudioSource>(music).Play();
 		return music;
 	}
 
 	static GameObject Sound(string name)
 	{
 		GameObject go = Make(name);
-		Add<AudioSource>(go);
+		Add<AudioSource>(go).m_clipSeconds = SoundSeconds;
 		return go;
 	}
 
@@ -138,8 +138,7 @@ static class Scenes
 
 	static void Splash()
 	{
-		GameObject logo = Make("Logo");
-		Add<AudioSource>(logo);
+		GameObject logo = Sound("Logo");
 		LogoDropControlScript drop = Add<LogoDropControlScript>(logo);
 		drop.m_fadeInTime = SplashFadeSeconds;
 		drop.m_fadeOutTime = SplashFadeSeconds;
@@ -220,7 +219,7 @@ static class Scenes
 		}
 		foreach (string sfx in new[] { "PickupSFXer", "LastPickupSFXer", "CollisionSFXer", "DeathSFXer", "OOBSFXer", "LevelCompleteSFXer", "LevelCompleteNewHighscoreSFXer" })
 			Add<PlayAudio>(Sound(sfx));
-		Sound("MotorHighSFXer");
+		Add<AudioSource>(Make("MotorHighSFXer")).Play();
 		Add<OOBWarning>(Make("OOBWarning", "OOBWarning"));
 		// TimerScript hides its own object until play starts, so the goal display stands on an object of its own.
 		Add<TimerScript>(Make("Timer"));
@@ -289,7 +288,7 @@ static class Scenes
 		GameObject button = Make("Switch", "Untagged", switchBase);
 		button.transform.localPosition = new Vector3(0f, 0f, PieceSize);
 		Add<Collider>(button).sharedMaterial = new PhysicMaterial("SwitchPhysicsMaterial");
-		Add<AudioSource>(button);
+		Add<AudioSource>(button).m_clipSeconds = SoundSeconds;
 		Add<SwitchScript>(button).m_targets = new[] { flipper, repeater };
 		BobbingPlatformScript bobbing = Add<BobbingPlatformScript>(Make("BobbingPlatform"));
 		bobbing.m_amplitude = PieceSize;

@@ -93,11 +93,16 @@ namespace UnityEngine
 
 	public class AudioSource : Behaviour
 	{
+		bool m_playing;
+		float m_endTime;
+		// How long its clip plays; zero for a clip that loops, as music does.
+		internal float m_clipSeconds;
+
 		public float volume = 1f;
 		public float pitch = 1f;
-		public bool isPlaying;
-		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
+		public bool isPlaying { get { return m_playing && (m_clipSeconds <= 0f || Time.realtimeSinceStartup < m_endTime); } }
+		public void Play() { m_playing = true; m_endTime = Time.realtimeSinceStartup + m_clipSeconds; }
+		public void Stop() { m_playing = false; }
 	}
 
 	public class ParticleSystem : Component

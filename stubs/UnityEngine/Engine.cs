@@ -226,7 +226,6 @@ namespace UnityEngine
 				if (c is Transform) continue;
 				Component made = (Component)Activator.CreateInstance(c.GetType());
 				made.m_gameObject = copy;
-				made.name = copy.name;
 				copy.m_components.Add(made);
 				map[c] = made;
 			}

@@ -11,7 +11,12 @@ namespace UnityEngine
 		internal bool m_destroyed;
 		string m_name = "";
 
-		public string name { get { return m_name; } set { m_name = value; } }
+		// A component's name is its object's name.
+		public string name
+		{
+			get { return this is Component ? ((Component)this).m_gameObject.name : m_name; }
+			set { if (this is Component) ((Component)this).m_gameObject.name = value; else m_name = value; }
+		}
 
 		internal virtual bool IsAlive() { return !m_destroyed; }
 
@@ -127,7 +132,6 @@ namespace UnityEngine
 		{
 			Component c = (Component)Activator.CreateInstance(type);
 			c.m_gameObject = this;
-			c.name = name;
 			m_components.Add(c);
 			if (!m_isAsset) Engine.Send(c, "Awake");
 			return c;
