@@ -11,7 +11,7 @@ static class Scenes
 	// The Inspector numbers that a scene needs to be other than zero, in one place.
 	const float SplashFadeSeconds = 1f, SplashActiveSeconds = 2f, SplashAudioSeconds = 0.5f;
 	const float TitleAppearSeconds = 1f;
-	const float HeliEnginePower = 20f, HeliSteerPower = 1f, HeliSelfRightTorque = 10f, HeliDrag = 1f, RotorSpeed = 360f;
+	const float HeliEnginePower = 20f, HeliSteerPower = 1f, HeliSelfRightTorque = 10f, HeliDrag = 1f, RotorSpeed = 360f, RotorPowerFactor = 3f;
 	const float PieceSpeed = 30f, PieceSeconds = 4f, PieceSize = 1f, SparkSeconds = 0.5f, SoundSeconds = 1f;
 	// Curves whose zero would hide the screen's text and stars, or stop its time: a flat 1.
 	const float ShownCurve = 1f;
@@ -47,7 +47,9 @@ static class Scenes
 		GameObject mike = Child(new GameObject("MikeCockpit", true), root);
 		mike.AddComponent<Renderer>().sharedMaterial = new Material("Canopy");
 		GameObject rotor = Child(new GameObject("Rotor", true), root);
-		rotor.AddComponent<RotorRotate>().rotorspeed = RotorSpeed;
+		RotorRotate spin = rotor.AddComponent<RotorRotate>();
+		spin.rotorspeed = RotorSpeed;
+		spin.rotorspeedpowerfactor = RotorPowerFactor;
 		rotor.AddComponent<Renderer>().sharedMaterial = new Material("RotorMaterial");
 		FillPlaceholders(new List<GameObject> { root, mike, rotor });
 		return root;
@@ -85,6 +87,10 @@ static class Scenes
 		return music;
 	}
 
+	// The title music: one player survives from scene to scene; the copy in each menu scene starts it again where
+	// another scene's music took its place.
+	static void TitleMusic() { Add<TitleMusicScript>(Music()); }
+
 	static GameObject Sound(string name)
 	{
 		GameObject go = Make(name);
@@ -103,12 +109,14 @@ static class Scenes
 		case "TitleScreen": Title(); break;
 		case "MenuScene":
 			MenuCore();
+			TitleMusic();
 			Add<MainMenuSystem>(Make("MainMenuSystem"));
 			Add<ChopperSelectMovementScript>(Make("ChopperMovementObject"));
 			Make("Spawn", "Spawn");
 			break;
 		case "HowToPlayScene":
 			MenuCore();
+			TitleMusic();
 			Add<HowToPlayMenuSystem>(Make("HowToPlayMenuSystem"));
 			break;
 		case "CreditsScene":
@@ -149,7 +157,7 @@ static class Scenes
 	static void Title()
 	{
 		Add<TitleScreenScript>(Make("TitleScreen"));
-		Add<TitleMusicScript>(Music());
+		TitleMusic();
 		GameObject titles = Make("Titles");
 		Add<AwesomeTitleDropper>(titles).m_appearDuration = TitleAppearSeconds;
 		AwesomeMikeDropper mikeDropper = Add<AwesomeMikeDropper>(titles);
@@ -186,6 +194,7 @@ static class Scenes
 
 	static void Unlock()
 	{
+		TitleMusic();
 		UnlockMenuSystem menus = Add<UnlockMenuSystem>(Make("UnlockMenuSystem"));
 		menus.g_appearAlphaCurve = Flat(ShownCurve);
 		menus.g_timeBendCurve = Flat(ShownCurve);
