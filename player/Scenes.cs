@@ -79,6 +79,14 @@ static class Scenes
 		return curve;
 	}
 
+	// The eased movement of a level piece: from 0 to 1 in a second.
+	static AnimationCurve Ramp()
+	{
+		AnimationCurve curve = Flat(0f);
+		curve.AddKey(1f, 1f);
+		return curve;
+	}
+
 	// A music player: its AudioSource plays on awake, as the scene's does.
 	static GameObject Music(string name = "Music")
 	{
@@ -291,6 +299,7 @@ static class Scenes
 		GameObject flipper = Make("Flipper");
 		FlipperScript flip = Add<FlipperScript>(flipper);
 		flip.m_switched = true;
+		flip.m_curve = Ramp();
 		GameObject repeater = Make("SwitchRepeatDelay");
 		Add<SwitchRepeatDelayScript>(repeater).m_target = flipper;
 		GameObject switchBase = Make("SwitchBase");
@@ -298,7 +307,9 @@ static class Scenes
 		button.transform.localPosition = new Vector3(0f, 0f, PieceSize);
 		Add<Collider>(button).sharedMaterial = new PhysicMaterial("SwitchPhysicsMaterial");
 		Add<AudioSource>(button).m_clipSeconds = SoundSeconds;
-		Add<SwitchScript>(button).m_targets = new[] { flipper, repeater };
+		SwitchScript hit = Add<SwitchScript>(button);
+		hit.m_targets = new[] { flipper, repeater };
+		hit.m_dipCurve = Ramp();
 		BobbingPlatformScript bobbing = Add<BobbingPlatformScript>(Make("BobbingPlatform"));
 		bobbing.m_amplitude = PieceSize;
 		bobbing.m_frequencyIsh = 1f;
@@ -307,7 +318,9 @@ static class Scenes
 		circling.m_pivotGO = pivot;
 		circling.m_radius = PieceSize;
 		circling.m_timeForOneRevolution = PieceSeconds;
-		Add<ExpanderScript>(Make("Expander", "Untagged", Make("ExpanderBase"))).transform.localPosition = new Vector3(PieceSize, 0f, 0f);
+		GameObject expander = Make("Expander", "Untagged", Make("ExpanderBase"));
+		expander.transform.localPosition = new Vector3(PieceSize, 0f, 0f);
+		Add<ExpanderScript>(expander).m_movementCurve = Ramp();
 		RockInPlay rock = Add<RockInPlay>(Make("Rocker"));
 		rock.speed = PieceSpeed;
 		rock.m_maximumDeflection = PieceSpeed;
@@ -319,7 +332,7 @@ static class Scenes
 		Add<Projector>(projector);
 		Add<AttachScript>(shadow).m_projectorGO = projector;
 		ShadowScaleAlphaWithHeight scale = Add<ShadowScaleAlphaWithHeight>(shadow);
-		scale.targetGO = Make("ShadowTarget");
+		scale.targetGO = shadow;
 		scale.m_maximumY = PieceSpeed;
 		scale.m_maximumAlpha = 1f;
 		Add<SetShadowAlpha>(shadow);

@@ -1,5 +1,7 @@
 // A run of the whole game through the player, as typed commands: its own prefs file, SuperCore read afresh from it.
 using System;
+using System.Globalization;
+using System.Linq;
 using System.IO;
 using System.Reflection;
 using UnityEngine;
@@ -45,6 +47,32 @@ public sealed class Game : IDisposable
 	}
 
 	public string[] SavedPrefs() { return File.Exists(prefsPath) ? File.ReadAllLines(prefsPath) : new string[0]; }
+
+	// Readers of what the player printed.
+	public static string[] Lines(string output) { return output.Split('\n').Select(l => l.TrimEnd('\r')).ToArray(); }
+
+	public static string[] ScenesLoaded(string output)
+	{
+		return Lines(output).Where(l => l.StartsWith("== scene ")).Select(l => l.Substring(9)).ToArray();
+	}
+
+	// The labels that `screen` printed, in order.
+	public static string[] Labels(string output)
+	{
+		return Lines(output).Where(l => l.StartsWith("label \"")).Select(l => l.Substring(7, l.LastIndexOf('"') - 7)).ToArray();
+	}
+
+	public static float Alpha(string output, string item)
+	{
+		string line = Lines(output).First(l => l.StartsWith(item + " "));
+		int at = line.IndexOf(" alpha ");
+		return at < 0 ? 1f : float.Parse(line.Substring(at + 7), CultureInfo.InvariantCulture);
+	}
+
+	public static void Shows(string output, params string[] labels)
+	{
+		foreach (string label in labels) Assert.Contains(label, Labels(output));
+	}
 
 	public void Dispose()
 	{

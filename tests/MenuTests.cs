@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using Xunit;
+using static Game;
 
 public class MenuTests
 {
@@ -26,31 +27,6 @@ public class MenuTests
 			prefs.Add("int\t" + chopper + "p\t1");
 		}
 		return prefs.ToArray();
-	}
-
-	static string[] Lines(string output) { return output.Split('\n').Select(l => l.TrimEnd('\r')).ToArray(); }
-
-	static string[] ScenesLoaded(string output)
-	{
-		return Lines(output).Where(l => l.StartsWith("== scene ")).Select(l => l.Substring(9)).ToArray();
-	}
-
-	// The labels that `screen` printed, in order.
-	static string[] Labels(string output)
-	{
-		return Lines(output).Where(l => l.StartsWith("label \"")).Select(l => l.Substring(7, l.LastIndexOf('"') - 7)).ToArray();
-	}
-
-	static float Alpha(string output, string item)
-	{
-		string line = Lines(output).First(l => l.StartsWith(item + " "));
-		int at = line.IndexOf(" alpha ");
-		return at < 0 ? 1f : float.Parse(line.Substring(at + 7), CultureInfo.InvariantCulture);
-	}
-
-	static void Shows(string output, params string[] labels)
-	{
-		foreach (string label in labels) Assert.Contains(label, Labels(output));
 	}
 
 	[Fact]
