@@ -23,9 +23,8 @@ public class Player
 	}
 
 	public bool quit { get { return Engine.quit; } }
-	public string scene { get { return Application.loadedLevelName; } }
 
-	public void Frames(int count)
+	void Frames(int count)
 	{
 		for (int i = 0; i < count && !Engine.quit; i++) Engine.Frame(FrameSeconds);
 	}
@@ -94,10 +93,10 @@ public class Player
 
 	bool ParseKey(string name, out KeyCode key)
 	{
-		if (name != null && Enum.TryParse(name, false, out key) && Enum.IsDefined(typeof(KeyCode), key) && key != KeyCode.None && !char.IsDigit(name[0]))
+		if (name != null && !char.IsDigit(name[0]) && Enum.TryParse(name, false, out key) && Enum.IsDefined(typeof(KeyCode), key))
 			return true;
 		m_out.WriteLine("error: no key named '" + name + "' in KeyCode");
-		key = KeyCode.None;
+		key = default(KeyCode);
 		return false;
 	}
 

@@ -88,9 +88,9 @@ static class Scenes
 	}
 
 	// A music player: its AudioSource plays on awake, as the scene's does.
-	static GameObject Music(string name = "Music")
+	static GameObject Music()
 	{
-		GameObject music = Make(name, "MusicPlayer");
+		GameObject music = Make("Music", "MusicPlayer");
 		Add<AudioSource>(music).Play();
 		return music;
 	}

@@ -73,8 +73,6 @@ namespace UnityEngine
 		public Renderer renderer { get { return m_gameObject.renderer; } }
 		public Camera camera { get { return m_gameObject.camera; } }
 		public bool CompareTag(string tag) { return m_gameObject.tag == tag; }
-		public Component GetComponent(string type) { return m_gameObject.GetComponent(type); }
-		public T GetComponent<T>() where T : Component { return m_gameObject.GetComponent<T>(); }
 	}
 
 	public class Behaviour : Component

@@ -21,14 +21,14 @@ namespace UnityEngine
 
 	public enum KeyCode
 	{
-		None, Backspace, Return, Escape, Space, A, B, C, D, F, M, N, P, R, S, V, W, X, Z,
+		Backspace, Return, Escape, Space, A, B, C, D, F, M, N, P, R, S, V, W, X, Z,
 		UpArrow, DownArrow, RightArrow, LeftArrow, F12,
 		RightShift, LeftShift, RightControl, LeftControl, RightAlt, LeftAlt, RightApple, LeftApple
 	}
 
 	public static class Input
 	{
-		static readonly HashSet<KeyCode> s_held = new HashSet<KeyCode>(), s_down = new HashSet<KeyCode>(), s_up = new HashSet<KeyCode>();
+		static readonly HashSet<KeyCode> s_held = new HashSet<KeyCode>(), s_down = new HashSet<KeyCode>();
 		static readonly HashSet<string> s_buttons = new HashSet<string>();
 		static bool s_mouseHeld, s_mouseDown;
 		static Vector3 s_mouse;
@@ -45,7 +45,7 @@ namespace UnityEngine
 		public static bool GetMouseButtonDown(int button) { return button == 0 && s_mouseDown; }
 
 		internal static void Hold(KeyCode key) { if (s_held.Add(key)) s_down.Add(key); }
-		internal static void Release(KeyCode key) { if (s_held.Remove(key)) s_up.Add(key); }
+		internal static void Release(KeyCode key) { s_held.Remove(key); }
 		internal static void PressButton(string button) { s_buttons.Add(button); }
 		// y counts from the top of the screen, as GUI rects do.
 		internal static void MoveMouse(float x, float y) { s_mouse = new Vector3(x, Screen.height - y, 0f); }
@@ -57,7 +57,6 @@ namespace UnityEngine
 		internal static void EndFrame()
 		{
 			s_down.Clear();
-			s_up.Clear();
 			s_buttons.Clear();
 			s_mouseDown = false;
 		}
