@@ -240,6 +240,21 @@ public class RecordsTests : IDisposable
 	}
 
 	[Fact]
+	public void WorldStars_AreThoseEveryLevelHolds()
+	{
+		List<string> prefs = new List<string> { "int\tsaveversion\t1976" };
+		for (int i = 1; i <= 16; i++)
+		{
+			prefs.Add("int\tEA" + i + "star\t" + (i == 1 ? 3 : i == 2 ? 5 : 7)); // complete + perfect, complete + fast
+			prefs.Add("float\tEA" + i + "time\t10");
+		}
+		File.WriteAllLines(m_path, prefs);
+		SuperCore core = Load();
+		Assert.True(core.getWorldStarComplete(0));
+		Assert.False(core.getWorldStarPerfect(0) || core.getWorldStarFastest(0));
+	}
+
+	[Fact]
 	public void Worlds_HoldSixteenLevelsEachInOrder()
 	{
 		Assert.Equal(3, LevelHandler.getNumberOfWorlds());

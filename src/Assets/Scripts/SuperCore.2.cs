@@ -680,10 +680,7 @@ public class SuperCore {
 					worldComplete = false;
 				}
 					
-				if(starMask < worldStarMask)
-				{
-					worldStarMask = starMask;
-				}
+				worldStarMask &= starMask;
 			}
 					
 			if(worldComplete)
@@ -692,8 +689,7 @@ public class SuperCore {
 				m_worldRecords[w].m_starMask = worldStarMask;
 			}
 			
-			if(worldStarMask < gameStarMask)
-				gameStarMask = worldStarMask;
+			gameStarMask &= worldStarMask;
 		}
 
 		m_gameStartMask = gameStarMask;
