@@ -247,6 +247,8 @@ public class MenuTests
 			Assert.Equal(new[] { "TitleScreen" }, ScenesLoaded(g.Run("key Return", "wait 1")));
 			Assert.Contains("int\tCU_UFOp\t1", g.SavedPrefs());
 			Assert.Equal(new[] { "MenuScene" }, ScenesLoaded(g.Run("key Return", "wait 1")));
+			// The menu the unlock asked for is cleared: the credits go back to the options.
+			Shows(g.Run("click 320 360", "wait 1", "click 640 360", "wait 1", "key Escape", "wait 1", "screen"), "OPTIONS");
 
 			g.Restart();
 			Assert.Equal(new[] { "SplashScene", "TitleScreen", "MenuScene" }, ScenesLoaded(g.Run(ToMenu)));

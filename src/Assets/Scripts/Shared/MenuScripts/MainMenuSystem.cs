@@ -192,6 +192,7 @@ public class MainMenuSystem : MonoBehaviour
         {
             m_nextMenu = g_mainMenu;
             SuperCore.instance().notifyFirstEntry();
+            SuperCore.instance().notifyReturnToMainMenu();
         }
         else if (SuperCore.instance().isMainMenuRequired())
         {
