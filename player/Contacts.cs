@@ -1,5 +1,6 @@
 // The part Unity's physics engine plays: contacts between the chopper and an object of the scene, typed as commands.
-// There is no collision detection; a contact happens only when a command names it.
+// There is no collision detection; a contact happens only when a command names it, and, as in Unity, none while
+// Time.timeScale is 0.
 using System.IO;
 using UnityEngine;
 
@@ -18,6 +19,11 @@ static class Contacts
 		if (heli == null)
 		{
 			output.WriteLine("error: there is no chopper in this scene");
+			return false;
+		}
+		if (Time.timeScale == 0f)
+		{
+			output.WriteLine("error: time is stopped: no contacts while the game is paused");
 			return false;
 		}
 		Collider heliCollider = heli.GetComponent<Collider>();

@@ -326,6 +326,9 @@ static class Scenes
 		rock.m_maximumDeflection = PieceSpeed;
 		Add<RotateInPlay>(Make("Rotator")).speed = PieceSpeed;
 		Add<SimpleRotate>(Make("SimpleRotator")).speed = PieceSpeed;
+		// The pieces are solid level geometry: touching one is a collision.
+		foreach (string piece in new[] { "Flipper", "BobbingPlatform", "CirclingPlatform", "Expander", "Rocker", "Rotator", "SimpleRotator" })
+			Add<Collider>(GameObject.Find(piece));
 		GameObject shadow = Make("Shadow");
 		Add<Renderer>(shadow);
 		GameObject projector = Make("ShadowProjector");

@@ -247,6 +247,11 @@ public class LevelTests
 			Vector3 view = heli - Camera.main.transform.position;
 			Assert.True(Mathf.Abs(view.magnitude - 4.65f) < 0.3f);
 			Assert.True(Vector3.Dot(Camera.main.transform.forward, view) / view.magnitude > 0.99f);
+
+			// The pieces are solid: touching each is a collision.
+			string[] pieces = { "Flipper", "BobbingPlatform", "CirclingPlatform", "Expander", "Rocker", "Rotator", "SimpleRotator" };
+			g.Run(pieces.Select(n => "touch " + n).ToArray());
+			Assert.Equal(pieces.Length, Monitor().getCollisionCount());
 		}
 	}
 
@@ -262,6 +267,11 @@ public class LevelTests
 			Assert.Contains("error: the scene has no object named 'Nowhere'", errors);
 			Assert.Contains("error: 'Obstacle' is solid: only a trigger volume can be left", errors);
 			Assert.Contains("error: the scene has no object named ''", errors);
+			Assert.Equal(0, Monitor().getCollisionCount());
+
+			// No contacts while time is stopped.
+			string[] paused = Lines(g.Run("key P", "wait 1", "touch Obstacle", "leave OutOfBounds"));
+			Assert.Equal(2, paused.Count(l => l == "error: time is stopped: no contacts while the game is paused"));
 			Assert.Equal(0, Monitor().getCollisionCount());
 		}
 	}
