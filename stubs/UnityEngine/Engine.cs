@@ -112,7 +112,9 @@ namespace UnityEngine
 				while (s_fixedTime >= Time.fixedDeltaTime)
 				{
 					s_fixedTime -= Time.fixedDeltaTime;
+					Time.s_inFixedStep = true;
 					SendAll("FixedUpdate");
+					Time.s_inFixedStep = false;
 					foreach (GameObject go in SceneObjects())
 					{
 						Rigidbody body = go.rigidbody;

@@ -10,8 +10,10 @@ namespace UnityEngine
 	public static class Time
 	{
 		static float s_delta, s_realtime;
+		// Set while the engine sends FixedUpdate: deltaTime is then the fixed step.
+		internal static bool s_inFixedStep;
 		public static float timeScale = 1f;
-		public static float deltaTime { get { return s_delta * timeScale; } }
+		public static float deltaTime { get { return s_inFixedStep ? fixedDeltaTime : s_delta * timeScale; } }
 		public static float fixedDeltaTime { get { return 0.02f; } }
 		public static float realtimeSinceStartup { get { return s_realtime; } }
 
