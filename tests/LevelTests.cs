@@ -249,7 +249,7 @@ public class LevelTests
 			Assert.True(Vector3.Dot(Camera.main.transform.forward, view) / view.magnitude > 0.99f);
 
 			// The pieces are solid: touching each is a collision.
-			string[] pieces = { "Flipper", "BobbingPlatform", "CirclingPlatform", "Expander", "Rocker", "Rotator", "SimpleRotator" };
+			string[] pieces = moving.Concat(turning).Append("Flipper").ToArray();
 			g.Run(pieces.Select(n => "touch " + n).ToArray());
 			Assert.Equal(pieces.Length, Monitor().getCollisionCount());
 		}
