@@ -151,8 +151,8 @@ public class dalberenImage
 		GUI.color = new Color(1.0f, 1.0f, 1.0f, m_alpha * m_alpha);
 
 		// centre position
-		int posX = m_positionX - m_texture.width/2;
-		int posY = m_positionY - m_texture.height/2;
+		int posX = m_positionX - m_width/2;
+		int posY = m_positionY - m_height/2;
 
 		GUI.DrawTexture(new Rect(posX, posY, m_width, m_height), m_texture, ScaleMode.ScaleToFit, true, 0f);
 	}

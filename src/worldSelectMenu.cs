@@ -103,6 +103,7 @@ public class WorldSelectMenu : BaseMenu
 		if (m_world == -1)
 		{
 			m_world = 0;
+			m_superCore.setChosenWorld(m_world);
 		}
 
 		foreach(dalberenButton button in m_buttons)
@@ -167,6 +168,8 @@ public class WorldSelectMenu : BaseMenu
 						button.RequestExit();
 				}
 
+				m_returnMenu = result;
+				result = this;
 				m_active = false;
 			}
 		}

@@ -38,7 +38,7 @@ public class AttachScript : MonoBehaviour {
 		float minScale = 0.3f;
 		float maxScale = 1.0f;
 		
-		float na = (altitude - lowAltitude) / highAltitude;
+		float na = (altitude - lowAltitude) / (highAltitude - lowAltitude);
 		na = Mathf.Clamp(na, 0.0f, 1.0f);
 		
 		float newScale = Mathf.Lerp(maxScale, minScale, na);

@@ -197,7 +197,7 @@ public class ButtonScript : MonoBehaviour {
 		
 		m_wastouched = touched;
 		
-		if(button0 != null ) button0.Update(1.0f / 60.0f);
+		if(button0 != null ) button0.Update(Time.deltaTime);
 	}
 	
 	

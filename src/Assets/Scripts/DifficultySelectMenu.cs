@@ -159,6 +159,7 @@ public class DifficultySelectMenu : BaseMenu
 		if(m_world==-1)
 		{
 			m_world = 0;
+			m_superCore.setChosenWorld(m_world);
 		}
 		
 		foreach(dalberenButton button in m_buttons)
@@ -340,6 +341,8 @@ public class DifficultySelectMenu : BaseMenu
 					}
 				}
 				
+				m_returnMenu = nextMenu;
+				nextMenu = this;
 				m_active = false;
 			}
 			

@@ -227,7 +227,7 @@ public class HeliController : MonoBehaviour {
 		float heliTargetTurn = 0;
 		if (m_autoHover || (m_superHeliController.isDirectionSet() && touchDirection.magnitude > 0.01f))
 		{
-			float turnMag = direction.magnitude;
+			float turnMag = new Vector2(m_superHeliController.getX(), m_superHeliController.getY()).magnitude;
 			turnMag = Mathf.Clamp(turnMag, 0, 1);
 			Vector3 directionAim = touchDirection;
 			if (m_autoHover)

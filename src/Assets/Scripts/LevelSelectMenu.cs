@@ -396,6 +396,8 @@ public class LevelSelectMenu : BaseMenu
 					}
 				}
 
+				m_returnMenu = toReturn;
+				toReturn = this;
 				m_active = false;
 			}
 		}

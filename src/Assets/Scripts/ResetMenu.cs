@@ -164,6 +164,8 @@ public class ResetMenu : BaseMenu
 					}
 				}
 				
+				m_returnMenu = toReturn;
+				toReturn = this;
 				m_active = false;
 			}
 		}

@@ -78,6 +78,8 @@ public class ShopMenu : BaseMenu {
                         dalberenButton.RequestExit();
                 }
 
+                m_returnMenu = result;
+                result = this;
                 m_active = false;
             }
         } else {

@@ -98,6 +98,8 @@ public class StatsMenu : BaseMenu {
                         dalberenButton.RequestExit();
                 }
 
+                m_returnMenu = result;
+                result = this;
                 m_active = false;
             }
         } else {

@@ -237,6 +237,8 @@ public class ResultsStarMenu : BaseMenu {
 					}
 				}
 				
+				m_returnMenu = retMenu;
+				retMenu = this;
 				m_active = false;
 			}
 		}

@@ -24,7 +24,7 @@ public class ShadowScaleAlphaWithHeight : MonoBehaviour
         float clampedHeight = Mathf.Max(heightAboveMinimum, 0.0f);
         float heightRange = this.m_maximumY - this.m_minimumY;
         float lowness = (heightRange - clampedHeight) / heightRange;
-        float maximumWeight = Mathf.Min(lowness, 1f);
+        float maximumWeight = Mathf.Clamp(lowness, 0f, 1f);
         float minimumWeight = 1f - maximumWeight;
         float alpha = maximumWeight * this.m_maximumAlpha + minimumWeight * this.m_minimumAlpha;
         color.a = alpha;

@@ -424,6 +424,8 @@ public class ChopperSelectMenu : BaseMenu
 						button.RequestExit();
 					}
 				}
+				m_returnMenu = returnMenu;
+				returnMenu = this;
 				m_active = false;
 			}
 		}

@@ -225,6 +225,8 @@ public class ResultsFastStarMenu : BaseMenu
 						button.RequestExit();
 					}
 				}
+				m_returnMenu = nextMenu;
+				nextMenu = this;
 				m_active = false;
 			}
 		}else{

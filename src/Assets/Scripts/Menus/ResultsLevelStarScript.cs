@@ -235,6 +235,8 @@ public class ResultsLevelStarMenu : BaseMenu
 						button.RequestExit();
 					}
 				}
+				m_returnMenu = nextMenu;
+				nextMenu = this;
 				m_active = false;
 			}
 		}else{

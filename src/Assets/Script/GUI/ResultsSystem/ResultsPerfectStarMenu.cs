@@ -250,6 +250,8 @@ public class ResultsPerfectStarMenu : BaseMenu
 				}
 				
 				// We Are Not longer Active!!
+				m_returnMenu = nextMenu;
+				nextMenu = this;
 				m_active = false;
 			}
 		}

@@ -262,6 +262,8 @@ public class MainMenu : BaseMenu
                         button.RequestExit();
                     }
                 }
+                m_returnMenu = nextMenu;
+                nextMenu = this;
                 m_active = false;
             }
         }
