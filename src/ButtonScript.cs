@@ -207,15 +207,15 @@ public class ButtonScript : MonoBehaviour {
     		return;
 		
 		Texture texture = null;
-		int labelXOffset = 0;
+		int labelYOffset = 0;
 		
 		if(m_buttonPressed) {
 			texture = m_pressedTexture;
-			labelXOffset = 8;
+			labelYOffset = 8;
 		}
 		else {
 			texture = m_unpressedTexture;
-			labelXOffset = 3;
+			labelYOffset = 3;
 		}
 		
 		GUI.color = new Color(1.0f, 1.0f, 1.0f, m_alpha * m_alpha);
@@ -230,7 +230,7 @@ public class ButtonScript : MonoBehaviour {
 		x = Screen.width/2 - (texture.width/2);
 		y = 100 - (texture.height/2);
 		
-		GUI.DrawTexture (new Rect(x, (y + labelXOffset), texture.width, texture.height), texture, ScaleMode.ScaleToFit, true);
+		GUI.DrawTexture (new Rect(x, (y + labelYOffset), texture.width, texture.height), texture, ScaleMode.ScaleToFit, true);
 		
 		if(button0 != null ) button0.OnGUI ();
 	}

@@ -83,29 +83,29 @@ public class ChopperSelectMenu : BaseMenu
 
 		float scale = ScreenHandler.getScale();
 		int margin = (int)(64.0f * scale);
-		int closeness = (int)(16.0f * scale);
-		int extent = (int)(8.0f * scale);
-		float lift = 0.3f;
+		int dropShadowDistance = (int)(16.0f * scale);
+		int pressedOffset = (int)(8.0f * scale);
+		float dropShadowAlpha = 0.3f;
 
-		int position = (int)(m_unpressedNextTexture.height * scale);
+		int buttonHeight = (int)(m_unpressedNextTexture.height * scale);
 
-		m_previousChopperButton = new dalberenButton(m_unpressedPreviousTexture, m_dropShadow256x128, Screen.width * 15 / 100, Screen.height * 25 / 100, closeness, lift, extent);
+		m_previousChopperButton = new dalberenButton(m_unpressedPreviousTexture, m_dropShadow256x128, Screen.width * 15 / 100, Screen.height * 25 / 100, dropShadowDistance, dropShadowAlpha, pressedOffset);
 		m_buttons.Add(m_previousChopperButton);
 		m_previousChopperButton.m_hitScaleX = 1.1f;
 		m_previousChopperButton.m_hitScaleY = 2.0f;
 
-		m_nextChopperButton = new dalberenButton(m_unpressedNextTexture, m_dropShadow256x128, Screen.width * 85 / 100, Screen.height * 25 / 100, closeness, lift, extent);
+		m_nextChopperButton = new dalberenButton(m_unpressedNextTexture, m_dropShadow256x128, Screen.width * 85 / 100, Screen.height * 25 / 100, dropShadowDistance, dropShadowAlpha, pressedOffset);
 		m_buttons.Add(m_nextChopperButton);
 		m_nextChopperButton.m_hitScaleX = 1.1f;
 		m_nextChopperButton.m_hitScaleY = 2.0f;
 
-		m_playButton = new dalberenButton(m_unpressedPlayTexture, m_dropShadow512x128, ScreenHandler.getScreenWidth() * 3 / 4, Screen.height - (position / 2 + margin), closeness, lift, extent);
+		m_playButton = new dalberenButton(m_unpressedPlayTexture, m_dropShadow512x128, ScreenHandler.getScreenWidth() * 3 / 4, Screen.height - (buttonHeight / 2 + margin), dropShadowDistance, dropShadowAlpha, pressedOffset);
 		m_buttons.Add(m_playButton);
 		m_playButton.m_scale = scale;
 		m_playButton.m_hitScaleX = 1.1f;
 		m_playButton.m_hitScaleY = 2.0f;
 
-		m_backButton = new dalberenButton(m_unpressedBackTexture, m_dropShadow512x128, ScreenHandler.getScreenWidth() * 1 / 4, Screen.height - (position / 2 + margin), closeness, lift, extent);
+		m_backButton = new dalberenButton(m_unpressedBackTexture, m_dropShadow512x128, ScreenHandler.getScreenWidth() * 1 / 4, Screen.height - (buttonHeight / 2 + margin), dropShadowDistance, dropShadowAlpha, pressedOffset);
 		m_buttons.Add(m_backButton);
 		m_backButton.m_scale = scale;
 		m_backButton.m_hitScaleX = 1.1f;
@@ -334,15 +334,15 @@ public class ChopperSelectMenu : BaseMenu
 				m_chopper--;
 				if (m_chopper < 0)
 				{
-					m_chopper = 5;
+					m_chopper = (int)ChopperHandler.ChopperType.NumberOfChopperTypes - 1;
 				}
 
-				if (m_chopper > 5)
+				if (m_chopper > (int)ChopperHandler.ChopperType.NumberOfChopperTypes - 1)
 				{
 					m_chopper = (int)ChopperHandler.ChopperType.Beginner;
 				}
 
-				m_chopper = Mathf.Clamp(m_chopper, (int)ChopperHandler.ChopperType.Beginner, 5);
+				m_chopper = Mathf.Clamp(m_chopper, (int)ChopperHandler.ChopperType.Beginner, (int)ChopperHandler.ChopperType.NumberOfChopperTypes - 1);
 				m_superCore.setChosenChopper(m_chopper);
 				handled = true;
 			}
@@ -351,15 +351,15 @@ public class ChopperSelectMenu : BaseMenu
 				m_chopper++;
 				if (m_chopper < 0)
 				{
-					m_chopper = 5;
+					m_chopper = (int)ChopperHandler.ChopperType.NumberOfChopperTypes - 1;
 				}
 
-				if (m_chopper > 5)
+				if (m_chopper > (int)ChopperHandler.ChopperType.NumberOfChopperTypes - 1)
 				{
 					m_chopper = (int)ChopperHandler.ChopperType.Beginner;
 				}
 
-				m_chopper = Mathf.Clamp(m_chopper, (int)ChopperHandler.ChopperType.Beginner, 5);
+				m_chopper = Mathf.Clamp(m_chopper, (int)ChopperHandler.ChopperType.Beginner, (int)ChopperHandler.ChopperType.NumberOfChopperTypes - 1);
 				m_superCore.setChosenChopper(m_chopper);
 				handled = true;
 			}
@@ -384,15 +384,15 @@ public class ChopperSelectMenu : BaseMenu
 
 							if (m_chopper < 0)
 							{
-								m_chopper = 5;
+								m_chopper = (int)ChopperHandler.ChopperType.NumberOfChopperTypes - 1;
 							}
 
-							if (m_chopper > 5)
+							if (m_chopper > (int)ChopperHandler.ChopperType.NumberOfChopperTypes - 1)
 							{
 								m_chopper = (int)ChopperHandler.ChopperType.Beginner;
 							}
 
-							m_chopper = Mathf.Clamp(m_chopper, (int)ChopperHandler.ChopperType.Beginner, 5);
+							m_chopper = Mathf.Clamp(m_chopper, (int)ChopperHandler.ChopperType.Beginner, (int)ChopperHandler.ChopperType.NumberOfChopperTypes - 1);
 							m_superCore.setChosenChopper(m_chopper);
 
 							if (button == m_playButton && m_superCore.isChopperUnlocked((ChopperHandler.ChopperType)m_chopper))
@@ -470,7 +470,7 @@ public class ChopperSelectMenu : BaseMenu
 		GUI.Label(new Rect(topDarkPaneHeight * 0.25f, 0, ScreenHandler.getScreenWidth(), topDarkPaneHeight),
 			"CHOOSE CHOPPER");
 
-		string numberInRange = string.Format("{0} of {1}", (m_chopper + 1), 6);
+		string numberInRange = string.Format("{0} of {1}", (m_chopper + 1), (int)ChopperHandler.ChopperType.NumberOfChopperTypes);
 		GUI.color = new Color(1, 1, 1, m_baseAlpha * 0.6f);
 		labelStyle.font = m_smallText;
 		labelStyle.alignment = TextAnchor.UpperLeft;

@@ -86,8 +86,8 @@ public class DifficultySelectMenu : BaseMenu
 		float scale = ScreenHandler.getScale();
 		
 		int buttonSpacing 		= (int)(64 * scale);
-		int dropShadowOffsetX 	= (int)(16 * scale);
-		int dropShadowOffsetY 	= (int)(8 * scale);
+		int dropShadowDistance 	= (int)(16 * scale);
+		int pressedOffset 	= (int)(8 * scale);
 		
 		float dropShadowAlpha 	= 0.3f;
 		
@@ -98,9 +98,9 @@ public class DifficultySelectMenu : BaseMenu
 		                            m_dropShadow256x128,
 		                            (int)(ScreenHandler.getScreenWidth() * 0.15f),
 		                            (int)(ScreenHandler.getScreenHeight() * m_difficultyButtonHeight),
-		                            dropShadowOffsetX,
+		                            dropShadowDistance,
 		                            dropShadowAlpha,
-		                            dropShadowOffsetY);
+		                            pressedOffset);
 		m_buttons.Add(m_previousWorldButton);
 		m_previousWorldButton.m_scale = scale;
 		m_previousWorldButton.m_multiPress = true;
@@ -113,9 +113,9 @@ public class DifficultySelectMenu : BaseMenu
 		                            m_dropShadow256x128,
 		                            (int)(ScreenHandler.getScreenWidth() * 0.85f),
 		                            (int)(ScreenHandler.getScreenHeight() * m_difficultyButtonHeight),
-		                            dropShadowOffsetX,
+		                            dropShadowDistance,
 		                            dropShadowAlpha,
-		                            dropShadowOffsetY);
+		                            pressedOffset);
 		m_buttons.Add(m_nextWorldButton);
 		m_nextWorldButton.m_scale = scale;
 		m_nextWorldButton.m_multiPress = true;
@@ -127,9 +127,9 @@ public class DifficultySelectMenu : BaseMenu
 		                            m_dropShadow512x128,
 		                            ScreenHandler.getScreenWidth()*3/4,
 		                            Screen.height-(buttonHeight/2+buttonSpacing),
-		                            dropShadowOffsetX,
+		                            dropShadowDistance,
 		                            dropShadowAlpha,
-		                            dropShadowOffsetY);
+		                            pressedOffset);
 		m_buttons.Add(m_selectButton);
 		m_selectButton.m_scale = scale;
 		m_selectButton.m_hitScaleX = 1.1f;	//Enlarge hit area to aid touchscreens
@@ -140,9 +140,9 @@ public class DifficultySelectMenu : BaseMenu
 		                            m_dropShadow512x128,
 		                            ScreenHandler.getScreenWidth()*1/4,
 		                            Screen.height-(buttonHeight/2+buttonSpacing),
-		                            dropShadowOffsetX,
+		                            dropShadowDistance,
 		                            dropShadowAlpha,
-		                            dropShadowOffsetY);
+		                            pressedOffset);
 		m_buttons.Add(m_backButton);
 		m_backButton.m_scale = scale;
 		m_backButton.m_hitScaleX = 1.1f;	//Enlarge hit area to aid touchscreens
@@ -419,11 +419,11 @@ public class DifficultySelectMenu : BaseMenu
 		GUI.color = new Color(1.0f, 1.0f, 1.0f, m_baseAlpha * 0.6f);
 		textStyle.font = m_mediumText;
 		string difficultyText = string.Empty;
-		if(m_world==0)
+		if(m_world==(int)LevelHandler.World.Easy)
 			difficultyText = "For Beginners";
-		if(m_world==1)
+		if(m_world==(int)LevelHandler.World.Normal)
 			difficultyText = "Got Skills?";
-		if(m_world==2)
+		if(m_world==(int)LevelHandler.World.Expert)
 			difficultyText = "Red Blocks Disqualify You!";
 		GUI.Label(new Rect(
 			ScreenHandler.getScreenWidth()*0.5f - largeLabelWidth*0.5f,
@@ -440,15 +440,15 @@ public class DifficultySelectMenu : BaseMenu
 		for(int i = 0; i < numberOfLevelsOfThisDifficulty; i++)
 		{
 			int level = LevelHandler.worldGetLevel(SuperCore.instance().getChosenWorld(), i);
-			bool ccc = SuperCore.instance().getLevelStarComplete(level);
+			bool levelComplete = SuperCore.instance().getLevelStarComplete(level);
 			
-			if(ccc)
+			if(levelComplete)
 			{
 				numberOfLevelComplete++;
 			}
 		}
 		
-		string selectPageString = String.Format("{0} of {1}", (m_world+1), 3);
+		string selectPageString = String.Format("{0} of {1}", (m_world+1), LevelHandler.getNumberOfWorlds());
 		
 		// Page number indicator
 		GUI.color = new Color(1.0f, 1.0f, 1.0f, m_baseAlpha * 0.6f);
@@ -591,12 +591,12 @@ public class DifficultySelectMenu : BaseMenu
 		float starSpriteHeight	= starSpriteTexture.height * m_scale;
 		
 		float startStarSpritex 	= ScreenHandler.getScreenWidth()*0.5f - startStarWidth - startStarSpacing - starSpriteWidth*0.5f;
-		float startStarSprite 	= ScreenHandler.getScreenHeight()*starHeightMultLow + startStarHeight*0.5f + (16 * m_scale);
+		float startStarSpritey 	= ScreenHandler.getScreenHeight()*starHeightMultLow + startStarHeight*0.5f + (16 * m_scale);
 		
 		Rect starSpriteRect = 
 			new Rect(
 				startStarSpritex, 
-				startStarSprite, 
+				startStarSpritey, 
 				starSpriteWidth, 
 				starSpriteHeight);
 		
@@ -652,12 +652,12 @@ public class DifficultySelectMenu : BaseMenu
 		starSpriteHeight	= starSpriteTexture.height * m_scale;
 		
 		startStarSpritex 	= ScreenHandler.getScreenWidth()*0.5f - starSpriteWidth*0.5f;
-		startStarSprite 	= ScreenHandler.getScreenHeight()*starHeightMultLow + startStarHeight*0.5f + (16 * m_scale);
+		startStarSpritey 	= ScreenHandler.getScreenHeight()*starHeightMultLow + startStarHeight*0.5f + (16 * m_scale);
 		
 		starSpriteRect = 
 			new Rect(
 				startStarSpritex, 
-				startStarSprite, 
+				startStarSpritey, 
 				starSpriteWidth, 
 				starSpriteHeight);
 		
@@ -713,12 +713,12 @@ public class DifficultySelectMenu : BaseMenu
 		starSpriteHeight	= starSpriteTexture.height * m_scale;
 		
 		startStarSpritex 	= ScreenHandler.getScreenWidth()*0.5f + startStarWidth*0.5f + startStarSpacing - starSpriteWidth*0.5f;
-		startStarSprite 	= ScreenHandler.getScreenHeight()*starHeightMultLow + startStarHeight*0.5f + (16 * m_scale);
+		startStarSpritey 	= ScreenHandler.getScreenHeight()*starHeightMultLow + startStarHeight*0.5f + (16 * m_scale);
 		
 		starSpriteRect = 
 			new Rect(
 				startStarSpritex, 
-				startStarSprite, 
+				startStarSpritey, 
 				starSpriteWidth, 
 				starSpriteHeight);
 		

@@ -83,22 +83,22 @@ public class LevelSelectMenu : BaseMenu
 
 		float scale = ScreenHandler.getScale();
 		int buttonBottomMargin = (int)(64 * scale);
-		int buttonSideMargin = (int)(16 * scale);
-		int spacing = (int)(8 * scale);
-		float animTime = 0.3f;
+		int dropShadowDistance = (int)(16 * scale);
+		int pressedOffset = (int)(8 * scale);
+		float dropShadowAlpha = 0.3f;
 
 		float playTextureHeight = MainMenuSystem.Instance.g_unpressedPlayTexture.height;
 		playTextureHeight *= m_scale;
 
-		int h = (int)(m_unpressedNextTexture.height * scale);
+		int buttonHeight = (int)(m_unpressedNextTexture.height * scale);
 
 		m_previousLevelButton = new dalberenButton(	m_unpressedPreviousTexture,
 												m_dropShadow256x128,
 												(int)(ScreenHandler.getScreenWidth() * 0.15f),
 												(int)(ScreenHandler.getScreenHeight() * m_levelButtonHeight),
-												buttonSideMargin,
-												animTime,
-												spacing);
+												dropShadowDistance,
+												dropShadowAlpha,
+												pressedOffset);
 		m_buttons.Add(m_previousLevelButton);
 		m_previousLevelButton.m_scale = scale;
 		m_previousLevelButton.m_multiPress = true;
@@ -109,9 +109,9 @@ public class LevelSelectMenu : BaseMenu
 											m_dropShadow256x128,
 											(int)(ScreenHandler.getScreenWidth() * 0.85f),
 											(int)(ScreenHandler.getScreenHeight() * m_levelButtonHeight),
-											buttonSideMargin,
-											animTime,
-											spacing);
+											dropShadowDistance,
+											dropShadowAlpha,
+											pressedOffset);
 		m_buttons.Add(m_nextLevelButton);
 		m_nextLevelButton.m_scale = scale;
 		m_nextLevelButton.m_multiPress = true;
@@ -122,10 +122,10 @@ public class LevelSelectMenu : BaseMenu
 		m_playButton = new dalberenButton(	m_unpressedPlayTexture,
 										m_dropShadow512x128,
 										ScreenHandler.getScreenWidth()*3/4,
-										(int)(Screen.height - (h/2 + buttonBottomMargin)),
-										buttonSideMargin,
-										animTime,
-										spacing);
+										Screen.height - (buttonHeight/2 + buttonBottomMargin),
+										dropShadowDistance,
+										dropShadowAlpha,
+										pressedOffset);
 		m_buttons.Add(m_playButton);
 		m_playButton.m_scale = scale;
 		m_playButton.m_hitScaleX = 1.1f;
@@ -135,10 +135,10 @@ public class LevelSelectMenu : BaseMenu
 		m_backButton = new dalberenButton(	m_unpressedBackTexture,
 										m_dropShadow512x128,
 										ScreenHandler.getScreenWidth()*1/4,
-										(int)(Screen.height - (h/2 + buttonBottomMargin)),
-										buttonSideMargin,
-										animTime,
-										spacing);
+										Screen.height - (buttonHeight/2 + buttonBottomMargin),
+										dropShadowDistance,
+										dropShadowAlpha,
+										pressedOffset);
 		m_buttons.Add(m_backButton);
 		m_backButton.m_scale = scale;
 		m_backButton.m_hitScaleX = 1.1f;
@@ -226,7 +226,7 @@ public class LevelSelectMenu : BaseMenu
 				m_levelShotAlpha = 1.0f;
 			}
 
-			bool allInactive = false;
+			bool requestExit = false;
 			bool backButtonPressed = false;
 			bool selectButtonPressed = false;
 			bool selectLeft = false;
@@ -269,13 +269,13 @@ public class LevelSelectMenu : BaseMenu
 			if(selectButtonPressed)
 			{
 				toReturn = MainMenuSystem.Instance.getChopperSelectMenu();
-				allInactive = true;
+				requestExit = true;
 				backButtonPressed = true;
 			}
 			else if(backButtonPressed)
 			{
 				toReturn = MainMenuSystem.Instance.getDifficultySelectMenu();
-				allInactive = true;
+				requestExit = true;
 			}
 			else if(selectLeft)
 			{
@@ -371,12 +371,12 @@ public class LevelSelectMenu : BaseMenu
 							if(b == m_playButton)
 							{
 									toReturn = MainMenuSystem.Instance.getChopperSelectMenu();
-									allInactive = true;
+									requestExit = true;
 							}
 							
 							if(b == m_backButton)
 							{
-								allInactive = true;
+								requestExit = true;
 								toReturn = MainMenuSystem.Instance.getDifficultySelectMenu();
 							}
 							
@@ -386,7 +386,7 @@ public class LevelSelectMenu : BaseMenu
 				}
 			}
 			
-			if(allInactive)
+			if(requestExit)
 			{
 				foreach(dalberenButton b in m_buttons)
 				{
@@ -437,8 +437,8 @@ public class LevelSelectMenu : BaseMenu
 		float starW = (float)m_starTexture.width * starScale;
 		float starH = (float)m_starTexture.height * starScale;
 
-		float W = (float)Screen.width * 1.0f;
-		float H = (float)Screen.height * 0.20f;
+		float labelWidth = (float)Screen.width * 1.0f;
+		float labelHeight = (float)Screen.height * 0.20f;
 		GUIStyle labelStyle = GUI.skin.GetStyle("Label");
 		labelStyle.alignment = TextAnchor.MiddleCenter;
 		labelStyle.font = m_bigText;
@@ -455,21 +455,21 @@ public class LevelSelectMenu : BaseMenu
 
 		GUI.Label(new Rect((barHeight*0.25f), 0.0f, (float)ScreenHandler.getScreenWidth(), barHeight), "CHOOSE LEVEL");
 
-		string ind = string.Format("{0} of {1}", m_levelIndex + 1, LevelHandler.worldGetLevelCount(m_world));
+		string selectPageString = string.Format("{0} of {1}", m_levelIndex + 1, LevelHandler.worldGetLevelCount(m_world));
 		GUI.color = new Color(1.0f, 1.0f, 1.0f, m_baseAlpha * 0.6f);
 		labelStyle.font = m_smallText;
 		labelStyle.alignment = TextAnchor.UpperLeft;
-		GUI.Label(new Rect(ScreenHandler.getScreenWidth() * 0.025f, ScreenHandler.getScreenHeight() * 0.12f, W, H), ind);
+		GUI.Label(new Rect(ScreenHandler.getScreenWidth() * 0.025f, ScreenHandler.getScreenHeight() * 0.12f, labelWidth, labelHeight), selectPageString);
 
 		GUI.color = new Color(1.0f, 1.0f, 1.0f, m_baseAlpha * 0.6f);
 		labelStyle.font = m_mediumText;
 		labelStyle.alignment = TextAnchor.MiddleCenter;
-		GUI.Label(new Rect((ScreenHandler.getScreenWidth()*0.5f) - W*0.5f, ScreenHandler.getScreenHeight() * m_worldNameHeight - H*0.5f, W, H), LevelHandler.getWorldName(SuperCore.instance().getChosenWorld()));
+		GUI.Label(new Rect((ScreenHandler.getScreenWidth()*0.5f) - labelWidth*0.5f, ScreenHandler.getScreenHeight() * m_worldNameHeight - labelHeight*0.5f, labelWidth, labelHeight), LevelHandler.getWorldName(SuperCore.instance().getChosenWorld()));
 
 		GUI.color = new Color(1.0f, 1.0f, 1.0f, m_baseAlpha);
 		labelStyle.font = m_bigText;
 		labelStyle.alignment = TextAnchor.MiddleCenter;
-		GUI.Label(new Rect((ScreenHandler.getScreenWidth()*0.5f) - W*0.5f, ScreenHandler.getScreenHeight() * m_levelNameHeight - H*0.5f, W, H), LevelHandler.getLevelName(m_level));
+		GUI.Label(new Rect((ScreenHandler.getScreenWidth()*0.5f) - labelWidth*0.5f, ScreenHandler.getScreenHeight() * m_levelNameHeight - labelHeight*0.5f, labelWidth, labelHeight), LevelHandler.getLevelName(m_level));
 
 		labelStyle.font = m_smallText;
 
@@ -481,12 +481,12 @@ public class LevelSelectMenu : BaseMenu
 
 			float levelShotAspect = ((float)m_levelShot.width) / ((float)m_levelShot.height);
 			float levelDrawWidth = levelHeight * levelShotAspect;
-			float levelDrawHeight = levelMaxY;
+			float levelDrawY = levelMaxY;
 			float levelDrawX = ScreenHandler.getScreenWidth() * 0.5f - levelDrawWidth * 0.5f;
 
 			GUI.color = new Color(1.0f, 1.0f, 1.0f, m_levelShotAlpha);
 			
-			GUI.DrawTexture(new Rect(levelDrawX, levelDrawHeight, levelDrawWidth, levelHeight), m_levelShot, ScaleMode.ScaleToFit, true);
+			GUI.DrawTexture(new Rect(levelDrawX, levelDrawY, levelDrawWidth, levelHeight), m_levelShot, ScaleMode.ScaleToFit, true);
 			GUI.color = new Color(1.0f, 1.0f, 1.0f, 1.0f);
 		}
 		
@@ -516,11 +516,11 @@ public class LevelSelectMenu : BaseMenu
 
 		//star 1
 		{
-			bool flag = starComplete;
+			bool shown = starComplete;
 			GUI.color = new Color(1.0f, 1.0f, 1.0f, 1.0f);
 			
 			Texture showTexture = null;
-			if(flag)
+			if(shown)
 			{
 				showTexture = m_starTexture;
 			}
@@ -534,7 +534,7 @@ public class LevelSelectMenu : BaseMenu
 			Rect dest = new Rect(starX, starY2, starW, starH);
 			GUI.DrawTexture(dest, showTexture, ScaleMode.StretchToFill, true);
 
-			if(flag)
+			if(shown)
 			{
 				GUI.color = new Color(1.0f, 1.0f, 1.0f, 1.0f);
 			}
@@ -553,11 +553,11 @@ public class LevelSelectMenu : BaseMenu
 
 		//star 2
 		{
-			bool flag = starPerfect;
+			bool shown = starPerfect;
 			GUI.color = new Color(1.0f, 1.0f, 1.0f, 1.0f);
 			
 			Texture showTexture = null;
-			if(flag)
+			if(shown)
 			{
 				showTexture = m_starTexture;
 			}
@@ -573,7 +573,7 @@ public class LevelSelectMenu : BaseMenu
 			GUI.DrawTexture(dest, showTexture, ScaleMode.StretchToFill, true);
 
 
-			if(flag)
+			if(shown)
 			{
 				GUI.color = new Color(1.0f, 1.0f, 1.0f, 1.0f);
 			}
@@ -592,11 +592,11 @@ public class LevelSelectMenu : BaseMenu
 
 		//star 3
 		{
-			bool flag = starFastest;
+			bool shown = starFastest;
 			GUI.color = new Color(1.0f, 1.0f, 1.0f, 1.0f);
 			
 			Texture showTexture = null;
-			if(flag)
+			if(shown)
 			{
 				showTexture = m_starTexture;
 			}
@@ -612,7 +612,7 @@ public class LevelSelectMenu : BaseMenu
 			GUI.DrawTexture(dest, showTexture, ScaleMode.StretchToFill, true);
 
 
-			if(flag)
+			if(shown)
 			{
 				GUI.color = new Color(1.0f, 1.0f, 1.0f, 1.0f);
 			}
@@ -642,13 +642,11 @@ public class LevelSelectMenu : BaseMenu
 		GUIStyle labelStyle = GUI.skin.GetStyle("Label");
 		labelStyle.alignment = TextAnchor.UpperLeft;
 		labelStyle.font = m_bigText;
-		float W = (float)ScreenHandler.getScreenWidth() * 1.0f;
-		float H = labelStyle.lineHeight;
-		float x = 0.0f * m_scale;
-		float y = 20.0f * m_scale;
+		float labelWidth = (float)ScreenHandler.getScreenWidth() * 1.0f;
+		float labelHeight = labelStyle.lineHeight;
 
-		float messageX = x;
-		float messageY = y;
+		float messageX = 0.0f * m_scale;
+		float messageY = 20.0f * m_scale;
 
 		labelStyle.font = m_smallText;
 		float rectVerticalOffset = 0.05f;
@@ -666,10 +664,10 @@ public class LevelSelectMenu : BaseMenu
 		labelStyle.alignment = TextAnchor.MiddleCenter;
 
 		GUI.color = new Color(0.0f, 0.0f, 0.0f, alpha);
-		GUI.Label(new Rect(messageX, messageY+2.0f, W, H), message);
+		GUI.Label(new Rect(messageX, messageY+2.0f, labelWidth, labelHeight), message);
 		GUI.color = new Color(1.0f, 1.0f, 1.0f, alpha);
 
-		GUI.Label(new Rect(messageX, messageY, W, H), message);
+		GUI.Label(new Rect(messageX, messageY, labelWidth, labelHeight), message);
 
 		messageX = ((float)ScreenHandler.getScreenWidth() * 0.0f);
 		messageY = ((float)ScreenHandler.getScreenHeight() * (0.62f+rectVerticalOffset));
@@ -678,10 +676,10 @@ public class LevelSelectMenu : BaseMenu
 		labelStyle.alignment = TextAnchor.MiddleCenter;
 
 		GUI.color = new Color(0.0f, 0.0f, 0.0f, alpha);
-		GUI.Label(new Rect(messageX, messageY+2.0f, W, H), message2);
+		GUI.Label(new Rect(messageX, messageY+2.0f, labelWidth, labelHeight), message2);
 		GUI.color = new Color(1.0f, 1.0f, 1.0f, alpha);
 
-		GUI.Label(new Rect(messageX, messageY, W, H), message2);
+		GUI.Label(new Rect(messageX, messageY, labelWidth, labelHeight), message2);
 	}
 
 }

@@ -86,10 +86,10 @@ public class MainMenu : BaseMenu
 
         float minGap = 64.0f * m_scale;
 
-        int textPaddingX = (int) ((16.0f) * m_scale);
-        int textPaddingY = (int) ((8.0f) * m_scale);
+        int dropShadowDistance = (int) ((16.0f) * m_scale);
+        int pressedOffset = (int) ((8.0f) * m_scale);
 
-        float surplusHeight = 0.3f;
+        float dropShadowAlpha = 0.3f;
 
         float height = (m_unpressedPlayTexture.height + m_unpressedHowToPlayTexture.height + m_unpressedOptionsTexture.height + m_unpressedBackTexture.height) * m_scale;
         float totalHeight = height + minGap * 2.0f;
@@ -108,7 +108,7 @@ public class MainMenu : BaseMenu
         posY -= totalScreenUsed * 0.5f;
         posY += (m_unpressedPlayTexture.height * 0.5f * m_scale);
 
-        m_playButton = new dalberenButton(m_unpressedPlayTexture, m_dropShadow512x128, ScreenHandler.getScreenWidth() / 4, (int) posY, textPaddingX, surplusHeight, textPaddingY);
+        m_playButton = new dalberenButton(m_unpressedPlayTexture, m_dropShadow512x128, ScreenHandler.getScreenWidth() / 4, (int) posY, dropShadowDistance, dropShadowAlpha, pressedOffset);
         m_buttons.Add(m_playButton);
         m_playButton.m_scale = m_scale;
         m_playButton.m_hitScaleX = 1.1f;
@@ -118,7 +118,7 @@ public class MainMenu : BaseMenu
         posY += extraGap;
         posY += (m_unpressedHowToPlayTexture.height * 0.5f * m_scale);
 
-        m_howToPlayButton = new dalberenButton(m_unpressedHowToPlayTexture, m_dropShadow512x256, ScreenHandler.getScreenWidth() / 4, (int) posY, textPaddingX, surplusHeight, textPaddingY);
+        m_howToPlayButton = new dalberenButton(m_unpressedHowToPlayTexture, m_dropShadow512x256, ScreenHandler.getScreenWidth() / 4, (int) posY, dropShadowDistance, dropShadowAlpha, pressedOffset);
         m_buttons.Add(m_howToPlayButton);
         m_howToPlayButton.m_scale = m_scale;
         m_howToPlayButton.m_hitScaleX = 1.1f;
@@ -128,7 +128,7 @@ public class MainMenu : BaseMenu
         posY += extraGap;
         posY += (m_unpressedOptionsTexture.height * 0.5f * m_scale);
 
-        m_optionsButton = new dalberenButton(m_unpressedOptionsTexture, m_dropShadow512x128, ScreenHandler.getScreenWidth() / 4, (int) posY, textPaddingX, surplusHeight, textPaddingY);
+        m_optionsButton = new dalberenButton(m_unpressedOptionsTexture, m_dropShadow512x128, ScreenHandler.getScreenWidth() / 4, (int) posY, dropShadowDistance, dropShadowAlpha, pressedOffset);
         m_buttons.Add(m_optionsButton);
         m_optionsButton.m_scale = m_scale;
         m_optionsButton.m_hitScaleX = 1.1f;
@@ -138,13 +138,13 @@ public class MainMenu : BaseMenu
         posY += extraGap;
         posY += (m_unpressedBackTexture.height * 0.5f * m_scale);
 
-        m_backButton = new dalberenButton(m_unpressedBackTexture, m_dropShadow512x128, ScreenHandler.getScreenWidth() / 4, (int) posY, textPaddingX, surplusHeight, textPaddingY);
+        m_backButton = new dalberenButton(m_unpressedBackTexture, m_dropShadow512x128, ScreenHandler.getScreenWidth() / 4, (int) posY, dropShadowDistance, dropShadowAlpha, pressedOffset);
         m_buttons.Add(m_backButton);
         m_backButton.m_scale = m_scale;
         m_backButton.m_hitScaleX = 1.1f;
         m_backButton.m_hitScaleY = 1.5f;
 
-        m_gameCentreButton = new dalberenButton(MainMenuSystem.Instance.g_unpressedGameCenterTexture, MainMenuSystem.Instance.g_gameCenterShadowTexture, (int) (Screen.width*0.9f), (int) ((Screen.height*0.25f)), textPaddingX, surplusHeight, textPaddingY);
+        m_gameCentreButton = new dalberenButton(MainMenuSystem.Instance.g_unpressedGameCenterTexture, MainMenuSystem.Instance.g_gameCenterShadowTexture, (int) (Screen.width*0.9f), (int) ((Screen.height*0.25f)), dropShadowDistance, dropShadowAlpha, pressedOffset);
         m_buttons.Add(m_gameCentreButton);
         m_gameCentreButton.m_scale = m_scale*0.8f;
         m_gameCentreButton.m_hitScaleX = 1.1f;

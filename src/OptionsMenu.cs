@@ -68,9 +68,9 @@ public class OptionsMenu : BaseMenu
 
         float screenScale = ScreenHandler.getScale();
         int buttonEdgeSpace = (int)(64 * screenScale);
-        int textOffset = (int)(16 * screenScale);
-        int shadowOffset = (int)(8 * screenScale);
-        float translucency = 0.3f;
+        int dropShadowDistance = (int)(16 * screenScale);
+        int pressedOffset = (int)(8 * screenScale);
+        float dropShadowAlpha = 0.3f;
 
 
         m_scaledButtonHeight = (int)((float)m_unpressedBackTexture.height * screenScale);
@@ -78,7 +78,7 @@ public class OptionsMenu : BaseMenu
 
         m_musicOnButton = new dalberenButton(m_unpressedMusicOnTexture, m_dropShadow256x128,
                                            ScreenHandler.getScreenWidth()/2 + m_scaledSmallButtonWidth/2 + buttonEdgeSpace/2, 
-                                          ScreenHandler.getScreenHeight()*2/10, textOffset, translucency, shadowOffset);
+                                          ScreenHandler.getScreenHeight()*2/10, dropShadowDistance, dropShadowAlpha, pressedOffset);
         m_buttons.Add(m_musicOnButton);
         m_musicOnButton.m_scale = screenScale;
         m_musicOnButton.m_hitScaleX = 1.1f;
@@ -86,7 +86,7 @@ public class OptionsMenu : BaseMenu
 
         m_musicOffButton = new dalberenButton(m_unpressedMusicOffTexture, m_dropShadow256x128,
                                           ScreenHandler.getScreenWidth() / 2 + m_scaledSmallButtonWidth / 2 + buttonEdgeSpace / 2,
-                                          ScreenHandler.getScreenHeight()*2/10, textOffset, translucency, shadowOffset);
+                                          ScreenHandler.getScreenHeight()*2/10, dropShadowDistance, dropShadowAlpha, pressedOffset);
         m_buttons.Add(m_musicOffButton);
         m_musicOffButton.m_scale = screenScale;
         m_musicOffButton.m_hitScaleX = 1.1f;
@@ -99,7 +99,7 @@ public class OptionsMenu : BaseMenu
         m_statsButton = new dalberenButton(m_unpressedStatsTexture, m_dropShadow512x128,
                                           ScreenHandler.getScreenWidth() / 2,
                                           ScreenHandler.getScreenHeight() * 35/100,
-                                          textOffset, translucency, shadowOffset);
+                                          dropShadowDistance, dropShadowAlpha, pressedOffset);
 
         m_buttons.Add(m_statsButton);
         m_statsButton.m_scale = screenScale;
@@ -109,7 +109,7 @@ public class OptionsMenu : BaseMenu
         m_creditsButton = new dalberenButton(m_unpressedCreditsTexture, m_dropShadow512x128,
                                           ScreenHandler.getScreenWidth() / 2,
                                           ScreenHandler.getScreenHeight() * 50/100,
-                                          textOffset, translucency, shadowOffset);
+                                          dropShadowDistance, dropShadowAlpha, pressedOffset);
 
         m_buttons.Add(m_creditsButton);
         m_creditsButton.m_scale = screenScale;
@@ -119,7 +119,7 @@ public class OptionsMenu : BaseMenu
         m_resetButton = new dalberenButton(m_unpressedResetTexture, m_dropShadow512x128,
                                           ScreenHandler.getScreenWidth() / 2,
                                           ScreenHandler.getScreenHeight() * 70/100,
-                                          textOffset, translucency, shadowOffset);
+                                          dropShadowDistance, dropShadowAlpha, pressedOffset);
 
         m_buttons.Add(m_resetButton);
         m_resetButton.m_scale = screenScale;
@@ -129,7 +129,7 @@ public class OptionsMenu : BaseMenu
         m_backButton = new dalberenButton(m_unpressedBackTexture, m_dropShadow512x128,
                                           ScreenHandler.getScreenWidth() / 2,
                                           ScreenHandler.getScreenHeight() - (m_scaledButtonHeight / 2 + buttonEdgeSpace),
-                                          textOffset, translucency, shadowOffset);
+                                          dropShadowDistance, dropShadowAlpha, pressedOffset);
         m_buttons.Add(m_backButton);
         m_backButton.m_scale = screenScale;
         m_backButton.m_hitScaleX = 1.1f;
@@ -139,7 +139,7 @@ public class OptionsMenu : BaseMenu
         // HIDDEN BUTTON
         m_unlockChoppersButton = new dalberenButton(m_unpressedMusicOnTexture, m_dropShadow256x128,
                                    ScreenHandler.getScreenWidth() * 85/100,
-                                  ScreenHandler.getScreenHeight() * 30/100, textOffset, translucency, shadowOffset);
+                                  ScreenHandler.getScreenHeight() * 30/100, dropShadowDistance, dropShadowAlpha, pressedOffset);
         m_unlockChoppersButton.m_scale = screenScale;
         m_unlockChoppersButton.m_hitScaleX = 1.1f;
         m_unlockChoppersButton.m_hitScaleY = 1.1f;

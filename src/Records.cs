@@ -6,8 +6,7 @@ public class LevelRecord {
 
     public LevelRecord() {
         m_fastestTime = -1.0f;
-        m_starMask = 0
-            ;
+        m_starMask = 0;
     }
 }
 

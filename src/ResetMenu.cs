@@ -60,9 +60,9 @@ public class ResetMenu : BaseMenu
 		//scale parameters
 		float scale = ScreenHandler.getScale();
 		int buttonMargin = (int)(64 * scale);
-		int buttonShadowOffset = (int)(16 * scale);
-		int buttonTextOffset = (int)(8 * scale);
-		float buttonStatsAlpha = 0.3f;
+		int dropShadowDistance = (int)(16 * scale);
+		int pressedOffset = (int)(8 * scale);
+		float dropShadowAlpha = 0.3f;
 		
         //work out scaled button height for the back button
         m_scaledButtonHeight = (int)((m_unpressedBackTexture.height) * scale);
@@ -70,7 +70,7 @@ public class ResetMenu : BaseMenu
         m_resetButton = new dalberenButton(m_unpressedResetTexture, m_dropShadow512x128
                                       	,ScreenHandler.getScreenWidth() * 1 / 2
                                        	,ScreenHandler.getScreenHeight() * 65/100
-                                       	,buttonShadowOffset, buttonStatsAlpha, buttonTextOffset);
+                                       	,dropShadowDistance, dropShadowAlpha, pressedOffset);
         m_buttons.Add(m_resetButton);
         m_resetButton.m_scale = scale;
         
@@ -80,7 +80,7 @@ public class ResetMenu : BaseMenu
 		m_backButton = new dalberenButton(m_unpressedBackTexture, m_dropShadow512x128
 		                                     	,ScreenHandler.getScreenWidth() * 1 / 2
 		                                      	,ScreenHandler.getScreenHeight() - (m_scaledButtonHeight / 2 + buttonMargin)
-		                                      	,buttonShadowOffset, buttonStatsAlpha, buttonTextOffset);
+		                                      	,dropShadowDistance, dropShadowAlpha, pressedOffset);
 		m_buttons.Add(m_backButton);
 		m_backButton.m_scale = scale;
 		
@@ -97,10 +97,10 @@ public class ResetMenu : BaseMenu
         //base enter does fade etc.
         base.Enter();
 
-        foreach (dalberenButton i1 in m_buttons)
+        foreach (dalberenButton button in m_buttons)
 		{
-			if (i1 != null) {
-				i1.Start();
+			if (button != null) {
+				button.Start();
 			}
 		}
 		
@@ -126,20 +126,20 @@ public class ResetMenu : BaseMenu
             //start with no button clicked, and then we can go through them to find out which one is clicked
             if (buttonHit == false)
             {
-                foreach (dalberenButton i1 in m_buttons)
+                foreach (dalberenButton button in m_buttons)
                 {
-                    if (i1 != null)
+                    if (button != null)
                     {
-                        if (i1.Update(timeDelta) == true)
+                        if (button.Update(timeDelta) == true)
                         {
                             //if back is clicked trigger exit
-                            if (i1 == m_backButton)
+                            if (button == m_backButton)
                             {
                                 wantToExit = true;
                                 toReturn = MainMenuSystem.Instance.getOptionsMenu();
                             }
                             
-                            if (i1 == m_resetButton)
+                            if (button == m_resetButton)
                             {
                             	//clear out data
                             	SuperCore.instance().reset();
@@ -157,10 +157,10 @@ public class ResetMenu : BaseMenu
 			//if we are leaving then sync all buttons
 			if (wantToExit == true)
 			{
-				foreach (dalberenButton i1 in m_buttons)
+				foreach (dalberenButton button in m_buttons)
 				{
-					if (i1 != null) {
-						i1.RequestExit();
+					if (button != null) {
+						button.RequestExit();
 					}
 				}
 				
@@ -172,10 +172,10 @@ public class ResetMenu : BaseMenu
 		else
 		{
 	        //update buttons
-        	foreach (dalberenButton i1 in m_buttons)
+        	foreach (dalberenButton button in m_buttons)
         	{
-              	if (i1 != null) {
-                	i1.Update(timeDelta);
+              	if (button != null) {
+                	button.Update(timeDelta);
             	}
            	}
 
@@ -219,10 +219,10 @@ public class ResetMenu : BaseMenu
 		GUI.Label(new Rect(0.0f, ScreenHandler.getScreenHeight() * 0.4f - (screenHeight * 0.5f), Screen.width, screenHeight), "This will delete all save data!!\nYou will lose all progress and unlocks!!" );
 
 		//draw all the buttons
-		foreach (dalberenButton i1 in m_buttons)
+		foreach (dalberenButton button in m_buttons)
 		{
-			if (i1 != null) {
-				i1.OnGUI();
+			if (button != null) {
+				button.OnGUI();
 			}
 		}
 	}

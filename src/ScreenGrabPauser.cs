@@ -3,12 +3,7 @@ using UnityEngine;
 public class ScreenGrabPauser : MonoBehaviour
 {
     private float time;
-    public float m_pauseTime;
-    
-    public ScreenGrabPauser()
-    {
-        this.m_pauseTime = 0.5f;
-    }
+    public float m_pauseTime = 0.5f;
     
     private void Start()
     {
@@ -17,8 +12,8 @@ public class ScreenGrabPauser : MonoBehaviour
     
     private void Update()
     {
-        this.time = this.time + Time.deltaTime;
-        if ((double) this.time <= (double) this.m_pauseTime)
+        this.time += Time.deltaTime;
+        if (this.time <= this.m_pauseTime)
             return;
         Time.timeScale = 0.0f;
     }

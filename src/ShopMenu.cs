@@ -1,7 +1,5 @@
-using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Random = System.Random;
 
 public class ShopMenu : BaseMenu {
     Texture m_unpressedBackTexture;
@@ -43,9 +41,9 @@ public class ShopMenu : BaseMenu {
     }
 
     public override void Enter() {
-        foreach (var dalberenButton in m_buttons) {
-            if (dalberenButton != null)
-                dalberenButton.Start();
+        foreach (var button in m_buttons) {
+            if (button != null)
+                button.Start();
         }
 
         m_returnMenu = null;
@@ -59,10 +57,10 @@ public class ShopMenu : BaseMenu {
         if (m_active) {
             bool selected = false;
 
-            foreach (var dalberenButton in m_buttons) {
-                if (dalberenButton != null) {
-                    if (dalberenButton.Update(timeDelta)) {
-                        if (dalberenButton == m_backButton) {
+            foreach (var button in m_buttons) {
+                if (button != null) {
+                    if (button.Update(timeDelta)) {
+                        if (button == m_backButton) {
                             selected = true;
                             result = MainMenuSystem.Instance.getMainMenu();
                         }
@@ -73,9 +71,9 @@ public class ShopMenu : BaseMenu {
             }
 
             if (selected) {
-                foreach (var dalberenButton in m_buttons) {
-                    if (dalberenButton != null)
-                        dalberenButton.RequestExit();
+                foreach (var button in m_buttons) {
+                    if (button != null)
+                        button.RequestExit();
                 }
 
                 m_returnMenu = result;
@@ -83,9 +81,9 @@ public class ShopMenu : BaseMenu {
                 m_active = false;
             }
         } else {
-            foreach (var dalberenButton in m_buttons) {
-                if (dalberenButton != null)
-                    dalberenButton.Update(timeDelta);
+            foreach (var button in m_buttons) {
+                if (button != null)
+                    button.Update(timeDelta);
             }
 
             if (m_buttons[0].isInactive()) {
@@ -106,9 +104,9 @@ public class ShopMenu : BaseMenu {
 
         GUI.Label(new Rect(Screen.width * 0.5f - width * 0.5f, Screen.height * 0.1f - 0.5f * height, width, height), "Shop");
 
-        foreach (var dalberenButton in m_buttons) {
-            if (dalberenButton != null)
-                dalberenButton.OnGUI();
+        foreach (var button in m_buttons) {
+            if (button != null)
+                button.OnGUI();
         }
     }
 }

@@ -1,7 +1,5 @@
-using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Random = System.Random;
 
 public class StatsMenu : BaseMenu {
     Texture m_unpressedBackTexture;
@@ -44,14 +42,14 @@ public class StatsMenu : BaseMenu {
         float scale = ScreenHandler.getScale();
 
         int spaceTop = (int) (64f * scale);
-        int dropShadowOffset = (int) (16f * scale);
-        int dropShadowHeight = (int) (8f * scale);
+        int dropShadowDistance = (int) (16f * scale);
+        int pressedOffset = (int) (8f * scale);
 
         float dropShadowAlpha = 0.3f;
 
         m_scaledButtonHeight = (int) (m_unpressedBackTexture.height * scale);
 
-        m_backButton = new dalberenButton(m_unpressedBackTexture, m_dropShadow512x128, ScreenHandler.getScreenWidth() / 2, ScreenHandler.getScreenHeight() - (m_scaledButtonHeight / 2 + spaceTop), dropShadowOffset, dropShadowAlpha, dropShadowHeight);
+        m_backButton = new dalberenButton(m_unpressedBackTexture, m_dropShadow512x128, ScreenHandler.getScreenWidth() / 2, ScreenHandler.getScreenHeight() - (m_scaledButtonHeight / 2 + spaceTop), dropShadowDistance, dropShadowAlpha, pressedOffset);
         m_buttons.Add(m_backButton);
         m_backButton.m_scale = scale;
         m_backButton.m_hitScaleX = 1.1f;
@@ -61,9 +59,9 @@ public class StatsMenu : BaseMenu {
     public override void Enter() {
         base.Enter();
 
-        foreach (var dalberenButton in m_buttons) {
-            if (dalberenButton != null)
-                dalberenButton.Start();
+        foreach (var button in m_buttons) {
+            if (button != null)
+                button.Start();
         }
 
         m_returnMenu = null;
@@ -79,10 +77,10 @@ public class StatsMenu : BaseMenu {
         if (m_active) {
             bool selected = false;
 
-            foreach (var dalberenButton in m_buttons) {
-                if (dalberenButton != null) {
-                    if (dalberenButton.Update(timeDelta)) {
-                        if (dalberenButton == m_backButton) {
+            foreach (var button in m_buttons) {
+                if (button != null) {
+                    if (button.Update(timeDelta)) {
+                        if (button == m_backButton) {
                             selected = true;
                             result = MainMenuSystem.Instance.getOptionsMenu();
                         }
@@ -93,9 +91,9 @@ public class StatsMenu : BaseMenu {
             }
 
             if (selected) {
-                foreach (var dalberenButton in m_buttons) {
-                    if (dalberenButton != null)
-                        dalberenButton.RequestExit();
+                foreach (var button in m_buttons) {
+                    if (button != null)
+                        button.RequestExit();
                 }
 
                 m_returnMenu = result;
@@ -103,9 +101,9 @@ public class StatsMenu : BaseMenu {
                 m_active = false;
             }
         } else {
-            foreach (var dalberenButton in m_buttons) {
-                if (dalberenButton != null)
-                    dalberenButton.Update(timeDelta);
+            foreach (var button in m_buttons) {
+                if (button != null)
+                    button.Update(timeDelta);
             }
 
             if (m_buttons[0].isInactive()) {
@@ -137,19 +135,19 @@ public class StatsMenu : BaseMenu {
         DrawStat(btextStyle, 0.44f, "Gems Collected", SuperCore.instance().GetNumberOfGemsCollected().ToString());
         DrawStat(btextStyle, 0.52f, "Total Play Time", dalberenUtility.timeToStringLong(SuperCore.instance().GetTotalPlayTime()));
 
-        foreach (var dalberenButton in m_buttons) {
-            if (dalberenButton != null)
-                dalberenButton.OnGUI();
+        foreach (var button in m_buttons) {
+            if (button != null)
+                button.OnGUI();
         }
     }
 
-    void DrawStat(GUIStyle style, float height, string label, string data) {
+    void DrawStat(GUIStyle style, float top, string label, string data) {
         style.font = m_mediumText;
         style.alignment = TextAnchor.MiddleRight;
-        GUI.Label(new Rect(Screen.width * 0.48f - Screen.width, Screen.height * height, Screen.width, Screen.height * 0.2f), label);
+        GUI.Label(new Rect(Screen.width * 0.48f - Screen.width, Screen.height * top, Screen.width, Screen.height * 0.2f), label);
 
         style.font = m_mediumText;
         style.alignment = TextAnchor.MiddleLeft;
-        GUI.Label(new Rect(Screen.width * 0.52f, Screen.height * height, Screen.width, Screen.height * 0.2f), data);
+        GUI.Label(new Rect(Screen.width * 0.52f, Screen.height * top, Screen.width, Screen.height * 0.2f), data);
     }
 }

@@ -33,7 +33,7 @@ public class SuperCore {
 	
 	private float m_coreGameTime = -1f;
 	
-	private int m_gameStartMask;
+	private int m_gameStarMask;
 	
 	private bool m_previewMode;
 	private bool m_previewModeRequest;
@@ -122,7 +122,7 @@ public class SuperCore {
 		m_numberOfGemsCollected = 0;
 		m_totalPlayTime = 0f;
 
-		m_gameStartMask = 0;
+		m_gameStarMask = 0;
 		
 		m_coreGameTime = -1f;
 
@@ -132,13 +132,13 @@ public class SuperCore {
 		
 		// Chopper unlocks and 'I told you so' screens 
 		// for unlocking them.
-		m_unlockedChoppers = new bool[6];
-		m_unlockedChopperPresented = new bool[6];
-		for(int i = 0; i < 6; i++)
+		m_unlockedChoppers = new bool[(int)ChopperHandler.ChopperType.NumberOfChopperTypes];
+		m_unlockedChopperPresented = new bool[(int)ChopperHandler.ChopperType.NumberOfChopperTypes];
+		for(int i = 0; i < (int)ChopperHandler.ChopperType.NumberOfChopperTypes; i++)
 		{
-			if(i == 0 ||
-				i == 1 ||
-					i == 2)
+			if(i == (int)ChopperHandler.ChopperType.Beginner ||
+				i == (int)ChopperHandler.ChopperType.DualRotor ||
+					i == (int)ChopperHandler.ChopperType.Pro)
 			{
 				m_unlockedChoppers[i] = true;
 				m_unlockedChopperPresented[i] = true;
@@ -150,8 +150,8 @@ public class SuperCore {
 			}
 		}
 		
-		m_levelRecords = new LevelRecord [48];
-		for(int i = 0; i < 48; i++)
+		m_levelRecords = new LevelRecord [LevelHandler.getNumberOfLevels()];
+		for(int i = 0; i < LevelHandler.getNumberOfLevels(); i++)
 		{
 			m_levelRecords[i] = new LevelRecord();
 		}
@@ -239,13 +239,13 @@ public class SuperCore {
 			// CHOPPER UNLOCKS
 			/////////////////////////////
 			// Unlocks
-			m_unlockedChoppers[3] = (PlayerPrefs.GetInt("CU_UFO", 0) > 0);
-			m_unlockedChoppers[4] = (PlayerPrefs.GetInt("CU_Attack", 0) > 0);
-			m_unlockedChoppers[5] = (PlayerPrefs.GetInt("CU_SuperPro", 0) > 0);
+			m_unlockedChoppers[(int)ChopperHandler.ChopperType.UFO] = (PlayerPrefs.GetInt("CU_UFO", 0) > 0);
+			m_unlockedChoppers[(int)ChopperHandler.ChopperType.Attack] = (PlayerPrefs.GetInt("CU_Attack", 0) > 0);
+			m_unlockedChoppers[(int)ChopperHandler.ChopperType.SuperPro] = (PlayerPrefs.GetInt("CU_SuperPro", 0) > 0);
 			// Presentation unlocks
-			m_unlockedChopperPresented[3] = (PlayerPrefs.GetInt("CU_UFOp", 0) > 0);
-			m_unlockedChopperPresented[4] = (PlayerPrefs.GetInt("CU_Attackp", 0) > 0);
-			m_unlockedChopperPresented[5] = (PlayerPrefs.GetInt("CU_SuperProp", 0) > 0);
+			m_unlockedChopperPresented[(int)ChopperHandler.ChopperType.UFO] = (PlayerPrefs.GetInt("CU_UFOp", 0) > 0);
+			m_unlockedChopperPresented[(int)ChopperHandler.ChopperType.Attack] = (PlayerPrefs.GetInt("CU_Attackp", 0) > 0);
+			m_unlockedChopperPresented[(int)ChopperHandler.ChopperType.SuperPro] = (PlayerPrefs.GetInt("CU_SuperProp", 0) > 0);
 			// Ending I-told-you-so presentation
 			m_gameCompletePresented = (PlayerPrefs.GetInt("Completep", 0) > 0);
 			
@@ -456,7 +456,7 @@ public class SuperCore {
 		}	
 
 		// Figure out red squirrel progress
-		if (!collisions && m_chosenChopper == 2)
+		if (!collisions && m_chosenChopper == (int)ChopperHandler.ChopperType.Pro)
 		{
 			if(m_chosenLevel == 15)
 			{
@@ -692,7 +692,7 @@ public class SuperCore {
 			gameStarMask &= worldStarMask;
 		}
 
-		m_gameStartMask = gameStarMask;
+		m_gameStarMask = gameStarMask;
 	
 		if(complete)
 			m_coreGameTime = sum;
@@ -809,17 +809,17 @@ public class SuperCore {
 
 	public bool getGameCompleteStar()
 	{
-		return (m_gameStartMask & 1) == 0 ? false : true;
+		return (m_gameStarMask & 1) == 0 ? false : true;
 	}
 	
 	public bool getGamePerfectStar()
 	{
-		return (m_gameStartMask & 2) == 0 ? false : true;
+		return (m_gameStarMask & 2) == 0 ? false : true;
 	}
 	
 	public bool getGameFastStar()
 	{
-		return (m_gameStartMask & 4) == 0 ? false : true;
+		return (m_gameStarMask & 4) == 0 ? false : true;
 	}
 
 
@@ -877,8 +877,7 @@ public class SuperCore {
 
 	public bool isPreviewMode()
 	{
-		bool yep = true;
-		return (m_previewMode == yep);
+		return m_previewMode;
 	}
 	
 	/////////////////////////////
@@ -920,17 +919,17 @@ public class SuperCore {
 	
 	public int getUnshownUnlockCount()
 	{
-		int num = 0;
+		int count = 0;
 		
-		for(int i = 0; i < 6; i++)
+		for(int i = 0; i < (int)ChopperHandler.ChopperType.NumberOfChopperTypes; i++)
 		{
 			if(m_unlockedChoppers[i] && !m_unlockedChopperPresented[i])
 			{
-				num++;
+				count++;
 			}
 		}
 		
-		return num;
+		return count;
 	}
 	
 	/////////////////////////////

@@ -231,13 +231,12 @@ public class WorldSelectMenu : BaseMenu
 		//check to see whether the different stars should be drawn as complete or not
 		bool completed = SuperCore.instance().getWorldStarComplete(SuperCore.instance().getChosenWorld());
 		bool perfected = SuperCore.instance().getWorldStarPerfect(SuperCore.instance().getChosenWorld());
-		bool fastesed = SuperCore.instance().getWorldStarFastest(SuperCore.instance().getChosenWorld());
+		bool fastest = SuperCore.instance().getWorldStarFastest(SuperCore.instance().getChosenWorld());
 	
-		bool completedStar = completed;
 		GUI.color = new Color(1.0f, 1.0f, 1.0f, 1.0f);
 		
-		Texture starObject = null;;
-		if (completedStar)
+		Texture starObject = null;
+		if (completed)
 		{
 			starObject = m_starTexture;
 		}
@@ -248,10 +247,10 @@ public class WorldSelectMenu : BaseMenu
 
 		float starX = ScreenHandler.getScreenWidth() * 0.5f - starWidth * 0.5f - starPadX - starWidth;
 		float starY = ScreenHandler.getScreenHeight() * 0.5f - starHeight * 0.5f;
-		Rect starRect4 = new Rect(starX, starY, starWidth, starHeight);
-		GUI.DrawTexture(starRect4, starObject, ScaleMode.StretchToFill, true);
+		Rect starRect = new Rect(starX, starY, starWidth, starHeight);
+		GUI.DrawTexture(starRect, starObject, ScaleMode.StretchToFill, true);
 
-		if (completedStar)
+		if (completed)
 		{
 			GUI.color = new Color(1.0f, 1.0f, 1.0f, 1.0f);
 		}
@@ -269,11 +268,10 @@ public class WorldSelectMenu : BaseMenu
 		GUI.DrawTexture(textRect, textObject, ScaleMode.StretchToFill, true);
 		
 		
-		bool perfectedStar = perfected;
 		GUI.color = new Color(1.0f, 1.0f, 1.0f, 1.0f);
 		
 		starObject = null;
-		if (perfectedStar)
+		if (perfected)
 		{
 			starObject = m_starTexture;
 		}
@@ -284,10 +282,10 @@ public class WorldSelectMenu : BaseMenu
 
 		starX = ScreenHandler.getScreenWidth() * 0.5f - starWidth * 0.5f;
 		starY = ScreenHandler.getScreenHeight() * 0.5f - starHeight * 0.5f;
-		Rect starRect5 = new Rect(starX, starY, starWidth, starHeight);
-		GUI.DrawTexture(starRect5, starObject, ScaleMode.StretchToFill, true);
+		Rect starRect2 = new Rect(starX, starY, starWidth, starHeight);
+		GUI.DrawTexture(starRect2, starObject, ScaleMode.StretchToFill, true);
 
-		if (perfectedStar)
+		if (perfected)
 		{
 			GUI.color = new Color(1.0f, 1.0f, 1.0f, 1.0f);
 		}
@@ -304,11 +302,10 @@ public class WorldSelectMenu : BaseMenu
 		Rect textRect2 = new Rect(textX, textY, textWidth, textHeight);
 		GUI.DrawTexture(textRect2, textObject, ScaleMode.StretchToFill, true);
 		
-		bool fastestStar = fastesed;
 		GUI.color = new Color(1.0f, 1.0f, 1.0f, 1.0f);
 		
 		starObject = null;
-		if (fastestStar)
+		if (fastest)
 		{
 			starObject = m_starTexture;
 		}
@@ -319,10 +316,10 @@ public class WorldSelectMenu : BaseMenu
 
 		starX = ScreenHandler.getScreenWidth() * 0.5f + starWidth * 0.5f + starPadX;
 		starY = ScreenHandler.getScreenHeight() * 0.5f - starHeight * 0.5f;
-		Rect starRect = new Rect(starX, starY, starWidth, starHeight);
-		GUI.DrawTexture(starRect, starObject, ScaleMode.StretchToFill, true);
+		Rect starRect3 = new Rect(starX, starY, starWidth, starHeight);
+		GUI.DrawTexture(starRect3, starObject, ScaleMode.StretchToFill, true);
 
-		if (fastestStar)
+		if (fastest)
 		{
 			GUI.color = new Color(1.0f, 1.0f, 1.0f, 1.0f);
 		}
