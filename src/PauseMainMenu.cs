@@ -23,9 +23,9 @@ public class PauseMainMenu : BaseMenu
 
         float screenScale = ScreenHandler.getScale();
         int buttonEdgeSpace = (int)(64 * screenScale);
-        int textOffset = (int)(16 * screenScale);
-        int shadowOffset = (int)(8 * screenScale);
-        float translucency = 0.3f;
+        int dropShadowDistance = (int)(16 * screenScale);
+        int pressedOffset = (int)(8 * screenScale);
+        float dropShadowAlpha = 0.3f;
 
 
         m_dropShadow512x128 = PauseMenuSystem.Instance.g_dropShadow512x128;
@@ -40,7 +40,7 @@ public class PauseMainMenu : BaseMenu
         m_resumeButton = new dalberenButton(PauseMenuSystem.Instance.g_resumeUnpressedTexture, m_dropShadow512x128,
                                           Screen.width*3/4,
                                           (int)(ScreenHandler.getScreenHeight() - (buttonHeight*0.5f + buttonEdgeSpace)),
-                                          textOffset, translucency, shadowOffset);
+                                          dropShadowDistance, dropShadowAlpha, pressedOffset);
         m_buttons.Add(m_resumeButton);
 
         m_resumeButton.m_triggerOnTouch = true;
@@ -51,7 +51,7 @@ public class PauseMainMenu : BaseMenu
         m_restartButton = new dalberenButton(PauseMenuSystem.Instance.g_restartUnpressedTexture, m_dropShadow512x128,
                                           Screen.width*1/4,
                                           (int)(ScreenHandler.getScreenHeight() - ((buttonHeight*1.5f) + (buttonEdgeSpace*2))),
-                                          textOffset, translucency, shadowOffset);
+                                          dropShadowDistance, dropShadowAlpha, pressedOffset);
         m_buttons.Add(m_restartButton);
         m_restartButton.m_hitScaleX = 1.1f;
         m_restartButton.m_hitScaleY = 2f;
@@ -60,7 +60,7 @@ public class PauseMainMenu : BaseMenu
         m_exitButton = new dalberenButton(PauseMenuSystem.Instance.g_exitUnpressedTexture, m_dropShadow512x128,
                                           Screen.width*1/4,
                                           (int)(ScreenHandler.getScreenHeight() - (buttonHeight*0.5f + buttonEdgeSpace)),
-                                          textOffset, translucency, shadowOffset);
+                                          dropShadowDistance, dropShadowAlpha, pressedOffset);
         m_buttons.Add(m_exitButton);
         m_exitButton.m_hitScaleX = 1.1f;
         m_exitButton.m_hitScaleY = 2f;
@@ -91,13 +91,13 @@ public class PauseMainMenu : BaseMenu
             bool requestExit = false;
             bool breakout = false;
 
-            bool eKeyDown = false;
+            bool pauseKeyDown = false;
             bool rKeyDown = false;
             bool bkeyDown = false;
             // PC //
-            eKeyDown |= Input.GetKeyDown(KeyCode.P);
-            eKeyDown |= Input.GetButtonDown("Pause");
-            eKeyDown |= Input.GetButtonDown("Proceed");
+            pauseKeyDown |= Input.GetKeyDown(KeyCode.P);
+            pauseKeyDown |= Input.GetButtonDown("Pause");
+            pauseKeyDown |= Input.GetButtonDown("Proceed");
 
             rKeyDown |= Input.GetKeyDown(KeyCode.R);
             rKeyDown |= Input.GetButtonDown("Restart");
@@ -121,7 +121,7 @@ public class PauseMainMenu : BaseMenu
                 requestExit = true;
             }
             else
-            if ( (eKeyDown) )
+            if ( (pauseKeyDown) )
             {
                 m_returnMenu = PauseMenuSystem.Instance.getPauseMenu();
                 m_gameMonitorScript.notifyUnpause();

@@ -32,17 +32,17 @@ public class PauseMenu : BaseMenu
 
         float screenScale = ScreenHandler.getScale();
         int buttonEdgeSpace = (int)(10 * screenScale);
-        int textOffset = (int)(16 * screenScale);
-        int shadowOffset = (int)(8 * screenScale);
-        float translucency = 0.3f;
+        int dropShadowDistance = (int)(16 * screenScale);
+        int pressedOffset = (int)(8 * screenScale);
+        float dropShadowAlpha = 0.3f;
 
         int pauseWidth = (int)((float)m_pauseUnpressedTexture.width * screenScale);
         int pauseHeight = (int)((float)m_pauseUnpressedTexture.height * screenScale);
 
         int pauseX = pauseWidth / 2 + buttonEdgeSpace;
         int pauseY = pauseHeight / 2 + buttonEdgeSpace;
-        m_pauseButton = new dalberenButton(m_pauseUnpressedTexture, m_dropShadow128x128, pauseX, pauseY, textOffset,
-                                            translucency, shadowOffset);
+        m_pauseButton = new dalberenButton(m_pauseUnpressedTexture, m_dropShadow128x128, pauseX, pauseY, dropShadowDistance,
+                                            dropShadowAlpha, pressedOffset);
 
         m_buttons.Add(m_pauseButton);
         m_pauseButton.m_scale = screenScale;
@@ -55,8 +55,8 @@ public class PauseMenu : BaseMenu
         int restartX = 2 * buttonEdgeSpace + pauseWidth + restartWidth / 2;
         int restartY = restartHeight / 2 + buttonEdgeSpace;
 
-        m_restartButton = new dalberenButton(PauseMenuSystem.Instance.g_restartUnpressedTexture, m_dropShadow512x128, restartX, restartY, textOffset,
-                                          translucency, shadowOffset);
+        m_restartButton = new dalberenButton(PauseMenuSystem.Instance.g_restartUnpressedTexture, m_dropShadow512x128, restartX, restartY, dropShadowDistance,
+                                          dropShadowAlpha, pressedOffset);
 
         m_buttons.Add(m_restartButton);
         m_restartButton.m_scale = screenScale;
@@ -83,12 +83,12 @@ public class PauseMenu : BaseMenu
             bool requestExit = false;
             bool breakout = false;
 
-            bool eKeyDown = false;
+            bool pauseKeyDown = false;
             bool rKeyDown = false;
             bool bkeyDown = false;
             // PC //
-            eKeyDown |= Input.GetKeyDown(KeyCode.P);
-            eKeyDown |= Input.GetButtonDown("Pause");
+            pauseKeyDown |= Input.GetKeyDown(KeyCode.P);
+            pauseKeyDown |= Input.GetButtonDown("Pause");
 
             rKeyDown |= Input.GetKeyDown(KeyCode.R);
             rKeyDown |= Input.GetButtonDown("Restart");
@@ -112,7 +112,7 @@ public class PauseMenu : BaseMenu
                 requestExit = true;
             }
             else
-            if ( (eKeyDown) )
+            if ( (pauseKeyDown) )
             {
                 m_returnMenu = PauseMenuSystem.Instance.getMainMenu();
                 m_gameMonitorScript.notifyPause();

@@ -82,9 +82,9 @@ public class PausePreviewMenu : BaseMenu
 		//scale parameters
 		float scale = ScreenHandler.getScale();
 		int buttonMargin = (int)(64 * scale);
-		int buttonShadowOffset = (int)(16 * scale);
-		int buttonTextOffset = (int)(8 * scale);
-        float buttonStatsAlpha = 0.3f;
+		int dropShadowDistance = (int)(16 * scale);
+		int pressedOffset = (int)(8 * scale);
+        float dropShadowAlpha = 0.3f;
         
         //get button height
         float buttonHeight = ResultsMenuSystem.Instance.g_nextLVLUnpressedTexture.height;
@@ -94,8 +94,8 @@ public class PausePreviewMenu : BaseMenu
         {
 	        m_playButton = new dalberenButton(PauseMenuSystem.Instance.g_playUnpressedTexture, m_dropShadow512x128
 	                                      	,Screen.width * 3 / 4
-	                                       	,(int)((float)(ScreenHandler.getScreenHeight() - (buttonHeight * 0.5f)) - buttonMargin)
-	                                       	,buttonShadowOffset, buttonStatsAlpha, buttonTextOffset);
+	                                       	,(int)(ScreenHandler.getScreenHeight() - (buttonHeight * 0.5f) - buttonMargin)
+	                                       	,dropShadowDistance, dropShadowAlpha, pressedOffset);
 	        m_buttons.Add(m_playButton);
 	        m_playButton.m_scale = m_scale;
 
@@ -109,8 +109,8 @@ public class PausePreviewMenu : BaseMenu
 
         m_exitButton = new dalberenButton(PauseMenuSystem.Instance.g_exitUnpressedTexture, m_dropShadow512x128
                                       	,Screen.width * 1 / 4
-                                       	,(int)((float)(ScreenHandler.getScreenHeight() - (buttonHeight * 0.5f)) - buttonMargin)
-                                       	,buttonShadowOffset, buttonStatsAlpha, buttonTextOffset);
+                                       	,(int)(ScreenHandler.getScreenHeight() - (buttonHeight * 0.5f) - buttonMargin)
+                                       	,dropShadowDistance, dropShadowAlpha, pressedOffset);
 		m_buttons.Add(m_exitButton);
 		m_exitButton.m_scale = m_scale;
 		
@@ -136,10 +136,10 @@ public class PausePreviewMenu : BaseMenu
         m_starPerfect = SuperCore.instance().getLevelStarPerfect(SuperCore.instance().getChosenLevel());
         m_starFast = SuperCore.instance().getLevelStarFastest(SuperCore.instance().getChosenLevel());
 
-        foreach (dalberenButton i1 in m_buttons)
+        foreach (dalberenButton button in m_buttons)
 		{
-			if (i1 != null) {
-				i1.Start();
+			if (button != null) {
+				button.Start();
 			}
 		}
 		
@@ -162,8 +162,8 @@ public class PausePreviewMenu : BaseMenu
             bool proceedButtonHit = false;
             bool backButtonHit = false;
 
-			bool upButtonHit = false;
-            bool downButtonHit = false;
+			bool leftButtonHit = false;
+            bool rightButtonHit = false;
             
 			if (m_playButton != null)
 			{
@@ -187,8 +187,8 @@ public class PausePreviewMenu : BaseMenu
             backButtonHit |= Input.GetKeyDown(KeyCode.Escape);					//PC
             backButtonHit |= Input.GetKeyDown(KeyCode.Backspace);                //mac backspace.
             
-            upButtonHit = Input.GetKeyDown(KeyCode.LeftArrow);								//arrowing
-            downButtonHit = Input.GetKeyDown(KeyCode.RightArrow);								//arrowing
+            leftButtonHit = Input.GetKeyDown(KeyCode.LeftArrow);								//arrowing
+            rightButtonHit = Input.GetKeyDown(KeyCode.RightArrow);								//arrowing
             
 			if (proceedButtonHit)
 			{
@@ -207,19 +207,19 @@ public class PausePreviewMenu : BaseMenu
             //start with no button clicked, and then we can go through them to find out which one is clicked
             if (buttonHit == false)
             {
-                foreach (dalberenButton i1 in m_buttons)
+                foreach (dalberenButton button in m_buttons)
                 {
-                    if (i1 != null)
+                    if (button != null)
                     {
-                        if (i1.Update(timeDelta) == true)
+                        if (button.Update(timeDelta) == true)
                         {
                             //manage the button clicked
-                            if (i1 == m_playButton)
+                            if (button == m_playButton)
                             {
                                 SuperCore.instance().requestPlayMode();
                                 m_gameMonitorScript.notifyRestart();
                             }
-                            else if (i1 == m_exitButton)
+                            else if (button == m_exitButton)
                             {
                                 m_gameMonitorScript.notifyExit();
                             }
@@ -234,10 +234,10 @@ public class PausePreviewMenu : BaseMenu
 			//if we are leaving then sync all buttons
 			if (wantToExit == true)
 			{
-				foreach (dalberenButton i1 in m_buttons)
+				foreach (dalberenButton button in m_buttons)
 				{
-					if (i1 != null) {
-						i1.RequestExit();
+					if (button != null) {
+						button.RequestExit();
 					}
 				}
 				
@@ -247,10 +247,10 @@ public class PausePreviewMenu : BaseMenu
 		else
 		{
 	        //update buttons
-        	foreach (dalberenButton i1 in m_buttons)
+        	foreach (dalberenButton button in m_buttons)
         	{
-              	if (i1 != null) {
-                	i1.Update(timeDelta);
+              	if (button != null) {
+                	button.Update(timeDelta);
             	}
            	}
 
@@ -273,7 +273,7 @@ public class PausePreviewMenu : BaseMenu
 		messageStyle.font = m_bigText; // set the font
 		
 		float screenWidth = ScreenHandler.getScreenWidth() * 1.0f;
-		float screenHeight = messageStyle.lineHeight; // use current and font to work out height
+		float textHeight = messageStyle.lineHeight; // use current and font to work out height
 		
 		float labelOffsetStart = (0.0f) * m_scale;
 		float labelOffsetIndent = (20.0f) * m_scale;
@@ -295,10 +295,10 @@ public class PausePreviewMenu : BaseMenu
 		messageStyle.alignment = TextAnchor.MiddleCenter; // anchor all text to the middle
 		
 		GUI.color = new Color (0.0f, 0.0f, 0.0f, alpha);
-		GUI.Label(new Rect(labelOffsetFinalX, labelOffsetFinalY+2, screenWidth, screenHeight), locked1);
+		GUI.Label(new Rect(labelOffsetFinalX, labelOffsetFinalY+2, screenWidth, textHeight), locked1);
 		
 		GUI.color = new Color (1.0f, 1.0f, 1.0f, alpha);
-		GUI.Label(new Rect(labelOffsetFinalX, labelOffsetFinalY, screenWidth, screenHeight), locked1);
+		GUI.Label(new Rect(labelOffsetFinalX, labelOffsetFinalY, screenWidth, textHeight), locked1);
 		
 		labelOffsetFinalX = ScreenHandler.getScreenWidth() * 0.00f;
 		labelOffsetFinalY = ScreenHandler.getScreenHeight() * 0.62f;
@@ -307,19 +307,19 @@ public class PausePreviewMenu : BaseMenu
 		messageStyle.alignment = TextAnchor.MiddleCenter; // anchor all text to the middle
 		
 		GUI.color = new Color (0.0f, 0.0f, 0.0f, alpha);
-		GUI.Label(new Rect(labelOffsetFinalX, labelOffsetFinalY+2, screenWidth, screenHeight), locked2);
+		GUI.Label(new Rect(labelOffsetFinalX, labelOffsetFinalY+2, screenWidth, textHeight), locked2);
 		
 		GUI.color = new Color (1.0f, 1.0f, 1.0f, alpha);
-		GUI.Label(new Rect(labelOffsetFinalX, labelOffsetFinalY, screenWidth, screenHeight), locked2);
+		GUI.Label(new Rect(labelOffsetFinalX, labelOffsetFinalY, screenWidth, textHeight), locked2);
 	}
 
 	public override void Draw()
 	{
 		//draw all the buttons
-		foreach (dalberenButton i1 in m_buttons)
+		foreach (dalberenButton button in m_buttons)
 		{
-			if (i1 != null) {
-				i1.OnGUI();
+			if (button != null) {
+				button.OnGUI();
 			}
 		}
 
@@ -331,12 +331,12 @@ public class PausePreviewMenu : BaseMenu
 		float textAlpha = 1.0f;
 		float starAlpha = 1.0f;
 		
-		float timerDelta = 1.0f;
+		float tweenProgress = 1.0f;
 		
-		timerDelta = (m_baseTimer / 0.6f);
-		timerDelta = Mathf.Clamp(timerDelta, 0.0f, 1.0f);
+		tweenProgress = (m_baseTimer / 0.6f);
+		tweenProgress = Mathf.Clamp(tweenProgress, 0.0f, 1.0f);
 		
-		float yOffset = (1.0f - timerDelta) * ScreenHandler.getScreenHeight() * -0.1f; 
+		float yOffset = (1.0f - tweenProgress) * ScreenHandler.getScreenHeight() * -0.1f; 
 		
 		float barHeight = ScreenHandler.getScreenHeight() * 0.06f;
 		

@@ -59,19 +59,19 @@ public class ResultsFastStarMenu : BaseMenu
 		
 		m_buttons = new System.Collections.Generic.List<dalberenButton>();
 		
-		int horizontalMargin = (int)(64.0f * m_scale);
-		int spacingWidth = (int)(16.0f * m_scale);
-		int shadowOffset = (int)(8.0f * m_scale);
+		int verticalMargin = (int)(64.0f * m_scale);
+		int dropShadowDistance = (int)(16.0f * m_scale);
+		int pressedOffset = (int)(8.0f * m_scale);
 		
-		float textScaleFactor = 0.3f;
+		float dropShadowAlpha = 0.3f;
 		
 		float buttonHeight = ResultsMenuSystem.Instance.g_nextLVLUnpressedTexture.height;
 		buttonHeight *= m_scale;
 		
 		
 		m_coolButton = new dalberenButton(ResultsMenuSystem.Instance.g_coolUnpressedTexture, m_dropShadow512x128, 
-			(ScreenHandler.getScreenWidth()*3)/4, (int)(((float)ScreenHandler.getScreenHeight()) - (buttonHeight*0.5f) - (horizontalMargin*1.0f) ), 
-			spacingWidth, textScaleFactor, shadowOffset);
+			(ScreenHandler.getScreenWidth()*3)/4, (int)(((float)ScreenHandler.getScreenHeight()) - (buttonHeight*0.5f) - (verticalMargin*1.0f) ), 
+			dropShadowDistance, dropShadowAlpha, pressedOffset);
 		m_buttons.Add(m_coolButton);
 		
 		m_coolButton.m_scale = m_scale;
@@ -269,21 +269,21 @@ public class ResultsFastStarMenu : BaseMenu
 		float width = m_starTexture.width * scaleFactor;
 		float height = m_starTexture.height * scaleFactor;
 		
-		float textX = Screen.width * 1.0f;
-		float textY = Screen.height * 0.2f;
+		float labelWidth = Screen.width * 1.0f;
+		float labelHeight = Screen.height * 0.2f;
 		
 		float titleAppearPopY = ResultsMenuSystem.Instance.m_titleAppearCurve.Evaluate(m_baseTimer);
 		titleAppearPopY *= Screen.height * -0.2f;
 		
 		GUI.color = new Color(1,1,1,1 * starAlpha);
 		GUI.Label(new Rect(0,0 + titleAppearPopY,
-			textX,textY),"You Got The Fast Star!!");
+			labelWidth,labelHeight),"You Got The Fast Star!!");
 
 		
 		GUI.color = new Color(1,1,1,1 * starAlpha);
 		labelStyle.font = m_mediumText;		
 		GUI.Label(new Rect(0,(Screen.height*0.1f) + titleAppearPopY,
-							textX,textY),"Very Well Done!");
+							labelWidth,labelHeight),"Very Well Done!");
 		
 		float x = ScreenHandler.getScreenWidth()*0.5f - (width*0.5f * starSize);
 		float y = ScreenHandler.getScreenHeight()*0.5f - ((height*0.5f) * starSize);
@@ -313,11 +313,11 @@ public class ResultsFastStarMenu : BaseMenu
 		float textWidth = ScreenHandler.getScreenWidth()*1.0f;
 		float textHeight = labelStyle.lineHeight;
 		
-		float horizontalMargin = 0.0f * m_scale;
-		float sep = 20.0f * m_scale;
+		float verticalMargin = 0.0f * m_scale;
+		float horizontalMargin = 20.0f * m_scale;
 		
-		float x = sep;
-		float y = horizontalMargin;
+		float x = horizontalMargin;
+		float y = verticalMargin;
 		
 
 		labelStyle.font = m_smallText;

@@ -93,31 +93,31 @@ public class ResultsMenu : BaseMenu {
 		m_gameMonitorScript = GameObject.Find("GameMonitor").GetComponent("GameMonitorScript") as GameMonitorScript;
 		
 		m_buttons = new List<dalberenButton>();
-		int size = (int)(64f*m_scale);
-		int gap = (int)(16f*m_scale);
-		int spreadDist = (int)(8f*m_scale);
-		float timeRemaining = 0.3f;
-		float yOffset = ResultsMenuSystem.Instance.g_nextLVLUnpressedTexture.height;
-		yOffset*=m_scale;
-		m_nextButton = new dalberenButton(ResultsMenuSystem.Instance.g_nextLVLUnpressedTexture, m_dropShadow512x128, Screen.width*3/4, (int)(ScreenHandler.getScreenHeight() - yOffset*0.5f-size), gap, timeRemaining, spreadDist);
+		int verticalMargin = (int)(64f*m_scale);
+		int dropShadowDistance = (int)(16f*m_scale);
+		int pressedOffset = (int)(8f*m_scale);
+		float dropShadowAlpha = 0.3f;
+		float buttonHeight = ResultsMenuSystem.Instance.g_nextLVLUnpressedTexture.height;
+		buttonHeight*=m_scale;
+		m_nextButton = new dalberenButton(ResultsMenuSystem.Instance.g_nextLVLUnpressedTexture, m_dropShadow512x128, Screen.width*3/4, (int)(ScreenHandler.getScreenHeight() - buttonHeight*0.5f-verticalMargin), dropShadowDistance, dropShadowAlpha, pressedOffset);
 		m_buttons.Add(m_nextButton);
 		m_nextButton.m_scale = m_scale;
 		m_nextButton.m_hitScaleX = 1.1f;
 		m_nextButton.m_hitScaleY = 2.0f;
 		
-		m_restartButton = new dalberenButton(ResultsMenuSystem.Instance.g_labelRestartTexture, m_dropShadow512x128, Screen.width*1/4, (int)(ScreenHandler.getScreenHeight() - yOffset*1.5f-size*2f), gap, timeRemaining, spreadDist);
+		m_restartButton = new dalberenButton(ResultsMenuSystem.Instance.g_labelRestartTexture, m_dropShadow512x128, Screen.width*1/4, (int)(ScreenHandler.getScreenHeight() - buttonHeight*1.5f-verticalMargin*2f), dropShadowDistance, dropShadowAlpha, pressedOffset);
 		m_buttons.Add(m_restartButton);
 		m_restartButton.m_scale = m_scale;
 		m_restartButton.m_hitScaleX = 1.1f;
 		m_restartButton.m_hitScaleY = 2.0f;
 		
-		m_exitButton = new dalberenButton(ResultsMenuSystem.Instance.g_labelExitUnpressedTexture, m_dropShadow512x128, Screen.width*1/4, (int)(ScreenHandler.getScreenHeight() - yOffset*0.5f-size), gap, timeRemaining, spreadDist);
+		m_exitButton = new dalberenButton(ResultsMenuSystem.Instance.g_labelExitUnpressedTexture, m_dropShadow512x128, Screen.width*1/4, (int)(ScreenHandler.getScreenHeight() - buttonHeight*0.5f-verticalMargin), dropShadowDistance, dropShadowAlpha, pressedOffset);
 		m_buttons.Add(m_exitButton);
 		m_exitButton.m_scale = m_scale;
 		m_exitButton.m_hitScaleX = 1.1f;
 		m_exitButton.m_hitScaleY = 2.0f;
 		
-		m_unlockButton = new dalberenButton(ResultsMenuSystem.Instance.g_nextLVLUnpressedTexture, m_dropShadow512x128, Screen.width*3/4, (int)(ScreenHandler.getScreenHeight() - yOffset*0.5f-size), gap, timeRemaining, spreadDist);
+		m_unlockButton = new dalberenButton(ResultsMenuSystem.Instance.g_nextLVLUnpressedTexture, m_dropShadow512x128, Screen.width*3/4, (int)(ScreenHandler.getScreenHeight() - buttonHeight*0.5f-verticalMargin), dropShadowDistance, dropShadowAlpha, pressedOffset);
 		m_buttons.Add(m_unlockButton);
 		m_unlockButton.m_scale = m_scale;
 		m_unlockButton.m_hitScaleX = 1.1f;
@@ -329,17 +329,17 @@ public class ResultsMenu : BaseMenu {
 			
 			//force exit
 			if(buttonPressed){
-				foreach(dalberenButton elem in m_buttons){
-					if(elem !=null){
-						elem.RequestExit();
+				foreach(dalberenButton button in m_buttons){
+					if(button !=null){
+						button.RequestExit();
 					}
 				}
 				m_active = false;
 			}
 		}else{
-			foreach(dalberenButton elem2 in m_buttons){
-				if(elem2 != null){
-					elem2.Update(timeDelta);
+			foreach(dalberenButton button in m_buttons){
+				if(button != null){
+					button.Update(timeDelta);
 				}
 			}
 			if(m_buttons[0].isInactive()){
@@ -353,16 +353,16 @@ public class ResultsMenu : BaseMenu {
 		
 		float alpha = m_baseTimer;
 		alpha = dalberenUtility.easeIn(alpha, 0.0f, 1.0f, 0.6f);
-		float scale2 = m_scale*0.33f;
+		float starScale = m_scale*0.33f;
 		
 		GUIStyle timeLabelStyle = GUI.skin.GetStyle("Label");
 		timeLabelStyle.alignment = TextAnchor.MiddleCenter;
 		timeLabelStyle.font = m_bigText;
 		
 		
-		float starWidth = m_starTexture.width * scale2;
+		float starWidth = m_starTexture.width * starScale;
 		float starGap = starWidth * 0.1f;
-		float starHeight = m_starTexture.height * scale2;
+		float starHeight = m_starTexture.height * starScale;
 		
 		float screenWidth = Screen.width*1.0f;
 		float panelY = ScreenHandler.getScreenHeight() * 0.2f;
@@ -408,18 +408,16 @@ public class ResultsMenu : BaseMenu {
 				bestString = "Best: " + dalberenUtility.timeToString(m_bestTime);
 			}
 			string collisionsInfoString = null;
-			string extraString = null;
+			string collisionsMainString = null;
 			if(m_gameMonitorScript.getCollisionCount() == 0){
-				extraString = "Zero Collisions!";
+				collisionsMainString = "Zero Collisions!";
 				collisionsInfoString = "Perfect!";
 			}else{
 				int c = m_gameMonitorScript.getCollisionCount();
 				c = Mathf.Clamp(c, 0, 99);
-				extraString = string.Format("{0} Collisions", c);
+				collisionsMainString = string.Format("{0} Collisions", c);
 				collisionsInfoString = string.Format("{0}s penalty", c);
 			}
-			
-			string timeString2 = timeString;
 			
 			int targetDiff = dalberenUtility.CompareDisplayTimes(m_targetTime, m_levelTime);
 			int targetDiffAbs = targetDiff;
@@ -480,7 +478,7 @@ public class ResultsMenu : BaseMenu {
 							timeLabelStyle.font = m_bigText;
 							GUI.Label(new Rect(transitionPos, panelY-panelHeight*0.5f+panelHeight*transitionTop, screenWidth, panelHeight), "TIME");
 							timeLabelStyle.font = m_bigText;
-							GUI.Label(new Rect(transitionPos, panelY-panelHeight*0.5f+panelHeight*transitionMid, screenWidth, panelHeight), timeString2);
+							GUI.Label(new Rect(transitionPos, panelY-panelHeight*0.5f+panelHeight*transitionMid, screenWidth, panelHeight), timeString);
 							timeLabelStyle.font = m_mediumText;
 							GUI.Label(new Rect(transitionPos, panelY-panelHeight*0.5f+panelHeight*defaultMid, screenWidth, panelHeight), bestString);
 							break;
@@ -488,7 +486,7 @@ public class ResultsMenu : BaseMenu {
 							timeLabelStyle.font = m_bigText;
 							GUI.Label(new Rect(transitionPos, panelY-panelHeight*0.5f+panelHeight*transitionTop, screenWidth, panelHeight), "PENALTIES");
 							timeLabelStyle.font = m_bigText;
-							GUI.Label(new Rect(transitionPos, panelY-panelHeight*0.5f+panelHeight*transitionMid, screenWidth, panelHeight), extraString);
+							GUI.Label(new Rect(transitionPos, panelY-panelHeight*0.5f+panelHeight*transitionMid, screenWidth, panelHeight), collisionsMainString);
 							timeLabelStyle.font = m_mediumText;
 							GUI.Label(new Rect(transitionPos, panelY-panelHeight*0.5f+panelHeight*defaultMid, screenWidth, panelHeight), collisionsInfoString);
 							break;
@@ -510,81 +508,81 @@ public class ResultsMenu : BaseMenu {
 							
 							bool complete = m_starComplete;
 							GUI.color = new Color(1.0f, 1.0f, 1.0f, transitionAlpha);
-							Texture txt1 = null;
+							Texture completeStarTex = null;
 							if(complete){
-								txt1 = m_starTexture;
+								completeStarTex = m_starTexture;
 							}else{
-								txt1 = m_starMissingTexture;
+								completeStarTex = m_starMissingTexture;
 							}
 							float xo1 = ScreenHandler.getScreenWidth() * 0.5f - starWidth*1.5f - starGap + starWidth*(1.0f-m_completeScale)*0.5f;
 							float yo1 = panelY + panelHeight * rowY - starHeight*m_completeScale*0.5f;
 							Rect r1 = new Rect(xo1+transitionPos, yo1, starWidth, starHeight);
-							GUI.DrawTexture(r1, txt1, ScaleMode.StretchToFill, true);
+							GUI.DrawTexture(r1, completeStarTex, ScaleMode.StretchToFill, true);
 							
 							if(complete){
 								GUI.color = new Color(1.0f, 1.0f, 1.0f, transitionAlpha);
 							}else{
 								GUI.color = new Color(1.0f, 1.0f, 1.0f, transitionAlpha*0.4f);
 							}
-							Texture txt1b = ResultsMenuSystem.Instance.g_activeCompleteTexture;
-							float width1b = txt1b.width*m_scale;
-							float height1b = txt1b.height*m_scale;
+							Texture completeBadgeTex = ResultsMenuSystem.Instance.g_activeCompleteTexture;
+							float width1b = completeBadgeTex.width*m_scale;
+							float height1b = completeBadgeTex.height*m_scale;
 							float xo1b = ScreenHandler.getScreenWidth() * 0.5f - starWidth*1.0f - starGap - width1b*0.5f;
 							float yo1b = panelY + panelHeight * rowY + starHeight*0.5f + 16*m_scale;
 							Rect r1b = new Rect(xo1b+transitionPos, yo1b, width1b, height1b);
-							GUI.DrawTexture(r1b, txt1b, ScaleMode.StretchToFill, true);
+							GUI.DrawTexture(r1b, completeBadgeTex, ScaleMode.StretchToFill, true);
 							
 							bool perfect = m_starPerfect;
 							GUI.color = new Color(1.0f, 1.0f, 1.0f, transitionAlpha);
-							Texture txt2 = null;
+							Texture perfectStarTex = null;
 							if(perfect){
-								txt2 = m_starTexture;
+								perfectStarTex = m_starTexture;
 							}else{
-								txt2 = m_starMissingTexture;
+								perfectStarTex = m_starMissingTexture;
 							}
 							float xo2 = ScreenHandler.getScreenWidth() * 0.5f - starWidth*m_perfectScale*0.5f;
 							float yo2 = panelY + panelHeight * rowY - starHeight*m_perfectScale*0.5f;
 							Rect r2 = new Rect(xo2+transitionPos, yo2, starWidth, starHeight);
-							GUI.DrawTexture(r2, txt2, ScaleMode.StretchToFill, true);
+							GUI.DrawTexture(r2, perfectStarTex, ScaleMode.StretchToFill, true);
 							
 							if(perfect){
 								GUI.color = new Color(1.0f, 1.0f, 1.0f, transitionAlpha);
 							}else{
 								GUI.color = new Color(1.0f, 1.0f, 1.0f, transitionAlpha*0.4f);
 							}
-							Texture txt2b = ResultsMenuSystem.Instance.g_activePerfectTexture;
-							float width2b = txt2b.width*m_scale;
-							float height2b = txt2b.height*m_scale;
+							Texture perfectBadgeTex = ResultsMenuSystem.Instance.g_activePerfectTexture;
+							float width2b = perfectBadgeTex.width*m_scale;
+							float height2b = perfectBadgeTex.height*m_scale;
 							float xo2b = ScreenHandler.getScreenWidth() * 0.5f - width2b*0.5f;
 							float yo2b = panelY + panelHeight * rowY + starHeight*0.5f + 16*m_scale;
 							Rect r2b = new Rect(xo2b+transitionPos, yo2b, width2b, height2b);
-							GUI.DrawTexture(r2b, txt2b, ScaleMode.StretchToFill, true);
+							GUI.DrawTexture(r2b, perfectBadgeTex, ScaleMode.StretchToFill, true);
 							
 							bool fast = m_starFast;
 							GUI.color = new Color(1.0f, 1.0f, 1.0f, transitionAlpha);
-							Texture txt3 = null;
+							Texture fastStarTex = null;
 							if(fast){
-								txt3 = m_starTexture;
+								fastStarTex = m_starTexture;
 							}else{
-								txt3 = m_starMissingTexture;
+								fastStarTex = m_starMissingTexture;
 							}
 							float xo3 = ScreenHandler.getScreenWidth() * 0.5f + starWidth + starGap - starWidth*m_fastScale*0.5f;
 							float yo3 = panelY + panelHeight * rowY - starHeight*m_fastScale*0.5f;
 							Rect r3 = new Rect(xo3+transitionPos, yo3, starWidth, starHeight);
-							GUI.DrawTexture(r3, txt3, ScaleMode.StretchToFill, true);
+							GUI.DrawTexture(r3, fastStarTex, ScaleMode.StretchToFill, true);
 							if(fast){
 								GUI.color = new Color(1.0f, 1.0f, 1.0f, transitionAlpha);
 							}else{
 								GUI.color = new Color(1.0f, 1.0f, 1.0f, transitionAlpha*0.4f);
 							}
-							Texture txt3b = ResultsMenuSystem.Instance.g_activeFastTexture;
-							float width3b = txt3b.width*m_scale;
-							float height3b = txt3b.height*m_scale;
+							Texture fastBadgeTex = ResultsMenuSystem.Instance.g_activeFastTexture;
+							float width3b = fastBadgeTex.width*m_scale;
+							float height3b = fastBadgeTex.height*m_scale;
 							
 							float xo3b = ScreenHandler.getScreenWidth() * 0.5f + starWidth + starGap - width3b*0.5f;
 							float yo3b = panelY + panelHeight * rowY + starHeight*0.5f + 16*m_scale;
 							Rect r3b = new Rect(xo3b+transitionPos, yo3b, width3b, height3b);
-							GUI.DrawTexture(r3b, txt3b, ScaleMode.StretchToFill, true);
+							GUI.DrawTexture(r3b, fastBadgeTex, ScaleMode.StretchToFill, true);
 							
 							break;
 					}
@@ -604,12 +602,11 @@ public class ResultsMenu : BaseMenu {
 	private void DrawInfoBar(){
 		float tweenAlpha = m_infoBarTimer/0.6f;
 		tweenAlpha = Mathf.Clamp(tweenAlpha, 0.0f, 1.0f);
-		float alpha2 = tweenAlpha;
 		float transitionAlpha = tweenAlpha;
 		float offscreenTransition = (1.0f-tweenAlpha)*ScreenHandler.getScreenHeight() * -0.1f;
 		
 		float barHeight = ScreenHandler.getScreenHeight() * 0.06f;
-		GUI.color = new Color(0.0f, 0.0f, 0.0f, alpha2*0.3f);
+		GUI.color = new Color(0.0f, 0.0f, 0.0f, tweenAlpha*0.3f);
 		GUI.DrawTexture(new Rect(0, 0+offscreenTransition, Screen.width, barHeight), ResultsMenuSystem.Instance.g_blankTexture,  ScaleMode.StretchToFill, true, 0);
 		GUIStyle nameLabelStyle = GUI.skin.GetStyle("Label");
 		
@@ -621,14 +618,14 @@ public class ResultsMenu : BaseMenu {
 		
 		string timeString = dalberenUtility.timeToString(m_levelTime);
 		
-		string infoOwner = m_difficultyName + " " + m_levelIndex + "  /  " + m_levelName + "  /  ";
+		string infoString = m_difficultyName + " " + m_levelIndex + "  /  " + m_levelName + "  /  ";
 		
 		if(m_gameMonitorScript.isDead()){
-			infoOwner += "Disqualified";
+			infoString += "Disqualified";
 		}else if(m_gameMonitorScript.isOutOfBounds()){
-			infoOwner += "Out Of Bounds";
+			infoString += "Out Of Bounds";
 		}else{
-			infoOwner += timeString;
+			infoString += timeString;
 		}
 		
 		
@@ -643,57 +640,57 @@ public class ResultsMenu : BaseMenu {
 		position = 0.0f;
 		nameLabelStyle.alignment = TextAnchor.MiddleLeft;
 		
-		GUI.color = new Color(1.0f, 1.0f, 1.0f, alpha2);
-		GUI.Label(new Rect(barHeight*0.33f, position+offscreenTransition, screenWidth, barHeight), infoOwner);
+		GUI.color = new Color(1.0f, 1.0f, 1.0f, tweenAlpha);
+		GUI.Label(new Rect(barHeight*0.33f, position+offscreenTransition, screenWidth, barHeight), infoString);
 		
 		float starSize = m_scale * 0.08f;
-		float starGap = m_scale * 10.0f;
+		float starEdgeMargin = m_scale * 10.0f;
 		
 		float starWidth = m_starTexture.width * starSize;
-		float starGap2 = starWidth * 0.1f;
+		float starGap = starWidth * 0.1f;
 		float starHeight = m_starTexture.height * starSize;
 		GUI.color = new Color(1.0f, 1.0f, 1.0f, transitionAlpha);
 		nameLabelStyle.font = m_bigText;
 		bool complete = m_starComplete;
 		GUI.color = new Color(1.0f, 1.0f, 1.0f, transitionAlpha);
-		Texture txt1 = null;
+		Texture completeStarTex = null;
 		if(complete){
-			txt1 = m_starTexture;
+			completeStarTex = m_starTexture;
 		}else{
-			txt1 = m_starMissingTexture;
+			completeStarTex = m_starMissingTexture;
 		}
-		float xo1 = ScreenHandler.getScreenWidth() - starGap - starWidth - starGap2 - starWidth - starGap2 - starWidth;
+		float xo1 = ScreenHandler.getScreenWidth() - starEdgeMargin - starWidth - starGap - starWidth - starGap - starWidth;
 		float yo1 = barHeight*0.5f - starHeight*0.5f;
 		Rect r1 = new Rect(xo1, yo1+offscreenTransition, starWidth, starHeight);
-		GUI.DrawTexture(r1, txt1, ScaleMode.StretchToFill, true);
+		GUI.DrawTexture(r1, completeStarTex, ScaleMode.StretchToFill, true);
 		
 		
 		
 		bool perfect = m_starPerfect;
 		GUI.color = new Color(1.0f, 1.0f, 1.0f, transitionAlpha);
-		Texture txt2 = null;
+		Texture perfectStarTex = null;
 		if(perfect){
-			txt2 = m_starTexture;
+			perfectStarTex = m_starTexture;
 		}else{
-			txt2 = m_starMissingTexture;
+			perfectStarTex = m_starMissingTexture;
 		}
-		float xo2 = ScreenHandler.getScreenWidth() - starGap - starWidth - starGap2 - starWidth;
+		float xo2 = ScreenHandler.getScreenWidth() - starEdgeMargin - starWidth - starGap - starWidth;
 		float yo2 = barHeight*0.5f - starHeight*0.5f;
 		Rect r2 = new Rect(xo2, yo2+offscreenTransition, starWidth, starHeight);
-		GUI.DrawTexture(r2, txt2, ScaleMode.StretchToFill, true);
+		GUI.DrawTexture(r2, perfectStarTex, ScaleMode.StretchToFill, true);
 		
 		bool fast = m_starFast;
 		GUI.color = new Color(1.0f, 1.0f, 1.0f, transitionAlpha);
-		Texture txt3 = null;
+		Texture fastStarTex = null;
 		if(fast){
-			txt3 = m_starTexture;
+			fastStarTex = m_starTexture;
 		}else{
-			txt3 = m_starMissingTexture;
+			fastStarTex = m_starMissingTexture;
 		}
-		float xo3 = ScreenHandler.getScreenWidth() - starGap - starWidth;
+		float xo3 = ScreenHandler.getScreenWidth() - starEdgeMargin - starWidth;
 		float yo3 = barHeight*0.5f - starHeight*0.5f;
 		Rect r3 = new Rect(xo3, yo3+offscreenTransition, starWidth, starHeight);
-		GUI.DrawTexture(r3, txt3, ScaleMode.StretchToFill, true);
+		GUI.DrawTexture(r3, fastStarTex, ScaleMode.StretchToFill, true);
 		
 	}
 }

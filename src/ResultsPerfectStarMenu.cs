@@ -70,15 +70,15 @@ public class ResultsPerfectStarMenu : BaseMenu
 		// Workout menu layout
 		int verticalMargin = (int)(64.0f * m_scale);
 		
-		int buttonEdgeSkip = (int)(16.0f * m_scale);
-		int buttonClickSafety = (int)(8.0f * m_scale);
+		int dropShadowDistance = (int)(16.0f * m_scale);
+		int pressedOffset = (int)(8.0f * m_scale);
 		
-		float buttonDelta = 0.3f;
+		float dropShadowAlpha = 0.3f;
 		
 		float buttonHeight = ResultsMenuSystem.Instance.g_nextLVLUnpressedTexture.height;
 		buttonHeight *= m_scale;
 		
-		m_coolButton = new dalberenButton(ResultsMenuSystem.Instance.g_coolUnpressedTexture, m_dropShadow512x128, (ScreenHandler.getScreenWidth() * 3 / 4), (int)(ScreenHandler.getScreenHeight() - buttonHeight * 0.5f - verticalMargin * 1.0f), buttonEdgeSkip, buttonDelta, buttonClickSafety);
+		m_coolButton = new dalberenButton(ResultsMenuSystem.Instance.g_coolUnpressedTexture, m_dropShadow512x128, (ScreenHandler.getScreenWidth() * 3 / 4), (int)(ScreenHandler.getScreenHeight() - buttonHeight * 0.5f - verticalMargin * 1.0f), dropShadowDistance, dropShadowAlpha, pressedOffset);
 		m_buttons.Add(m_coolButton);
 		m_coolButton.m_scale = m_scale;
 		m_coolButton.m_hitScaleX = 1.1f;
@@ -181,7 +181,7 @@ public class ResultsPerfectStarMenu : BaseMenu
 			bool exitSystem = false;
 			bool forceExit = false;
 			
-			bool keyDown = Input.GetKeyDown (KeyCode.LeftArrow);
+			bool keyLeft = Input.GetKeyDown (KeyCode.LeftArrow);
 			bool keyRight = Input.GetKeyDown (KeyCode.RightArrow);			
 			keyRight |= Input.GetKeyDown (KeyCode.A);
 			keyRight |= Input.GetKeyDown (KeyCode.Z);
@@ -195,7 +195,7 @@ public class ResultsPerfectStarMenu : BaseMenu
 			keyRight |= Input.GetKeyDown (KeyCode.Return);
 			keyRight |= Input.GetKeyDown (KeyCode.D);
 			keyRight |= Input.GetButtonDown("Proceed");
-			if (keyDown || keyRight) {
+			if (keyLeft || keyRight) {
 				
 				// OK set the exit menu pressed
 				if( SuperCore.instance().didLastEarnFastStar() ){
@@ -307,12 +307,12 @@ public class ResultsPerfectStarMenu : BaseMenu
 		insideStyle.font = m_mediumText;
 		GUI.Label (new Rect(0.0f, Screen.height * 0.1f + titleOffset, labelW, labelH), "Well Done!");
 		
-		float titleX = ScreenHandler.getScreenWidth() * 0.5f - iconWidth * 0.5f * starScale;
-		float titleY = ScreenHandler.getScreenHeight() * 0.5f - iconHeight * 0.5f * starScale;
+		float starX = ScreenHandler.getScreenWidth() * 0.5f - iconWidth * 0.5f * starScale;
+		float starY = ScreenHandler.getScreenHeight() * 0.5f - iconHeight * 0.5f * starScale;
 		
-		Rect titleRect = new Rect (titleX, titleY, iconWidth * starScale, iconHeight * starScale);
+		Rect starRect = new Rect (starX, starY, iconWidth * starScale, iconHeight * starScale);
 		GUI.color = new Color(1,1,1,starAlpha);
-		GUI.DrawTexture(titleRect, m_starTexture, ScaleMode.StretchToFill, true);
+		GUI.DrawTexture(starRect, m_starTexture, ScaleMode.StretchToFill, true);
 		
 		// Loop through the next menu cool button
 		foreach (dalberenButton button in m_buttons) {
@@ -335,12 +335,12 @@ public class ResultsPerfectStarMenu : BaseMenu
 		float backHeight = insideStyle.lineHeight;
 		
 		// Draw the outside of the block
-		float blockX = 0.0f * m_scale;
-		float blockY = 20.0f * m_scale;
+		float blockY = 0.0f * m_scale;
+		float blockX = 20.0f * m_scale;
 		
 		// Draw the backing into the block
-		float insideX = blockY;
-		float insideY = blockX;
+		float insideX = blockX;
+		float insideY = blockY;
 		
 		// Draw the back drop
 		insideStyle.font = m_smallText;

@@ -73,21 +73,21 @@ public class ResultsStarMenu : BaseMenu {
 		m_buttons = new List<dalberenButton>();
 		
 		// Cool button
-		int m_coolButtonWidth = (int)(64.0f * m_scale);
-		int hitZoneHeight = (int)(16.0f * m_scale);
-		int shadowHeight = (int)(8.0f * m_scale);
-		float shadowAlpha = 0.3f;
-		float m_nextLVLUnpressedTextureHeight = ResultsMenuSystem.Instance.g_nextLVLUnpressedTexture.height;
-		m_nextLVLUnpressedTextureHeight *= m_scale;
+		int verticalMargin = (int)(64.0f * m_scale);
+		int dropShadowDistance = (int)(16.0f * m_scale);
+		int pressedOffset = (int)(8.0f * m_scale);
+		float dropShadowAlpha = 0.3f;
+		float buttonHeight = ResultsMenuSystem.Instance.g_nextLVLUnpressedTexture.height;
+		buttonHeight *= m_scale;
 		
 		m_coolButton = new dalberenButton(
 			ResultsMenuSystem.Instance.g_coolUnpressedTexture,
 			m_dropShadow512x128,
 			ScreenHandler.getScreenWidth() * 3 / 4,
-			(int)((float)ScreenHandler.getScreenHeight()-(m_nextLVLUnpressedTextureHeight*0.5f)-(m_coolButtonWidth*1.0f)),
-			hitZoneHeight, 
-			shadowAlpha, 
-			shadowHeight
+			(int)((float)ScreenHandler.getScreenHeight()-(buttonHeight*0.5f)-(verticalMargin*1.0f)),
+			dropShadowDistance, 
+			dropShadowAlpha, 
+			pressedOffset
 		);
 		m_buttons.Add(m_coolButton);
 		m_coolButton.m_scale = m_scale;
@@ -596,13 +596,13 @@ public class ResultsStarMenu : BaseMenu {
 		// different font size
 		s.font = m_smallText;
 		
-		float bModifier = 0.05f;
+		float verticalShift = 0.05f;
 		
 		// little menu
 		GUI.color = new Color(0.0f, 0.0f, 0.0f, alpha*0.6f);
 		GUI.DrawTexture (
 			    new Rect(0, 
-						ScreenHandler.getScreenHeight() * (0.5f+bModifier), 
+						ScreenHandler.getScreenHeight() * (0.5f+verticalShift), 
 						Screen.width, 
 						ScreenHandler.getScreenHeight() * 0.25f), 
 			    ResultsMenuSystem.Instance.g_blankTexture, 
@@ -612,7 +612,7 @@ public class ResultsStarMenu : BaseMenu {
 		
 		// static
 		posX = ScreenHandler.getScreenWidth() * 0.0f;
-		posY = ScreenHandler.getScreenHeight() * (0.5f + 0.05f + bModifier);
+		posY = ScreenHandler.getScreenHeight() * (0.5f + 0.05f + verticalShift);
 		
 		// simple message
 		string labelText = "Placeholder Screen!!";
@@ -630,7 +630,7 @@ public class ResultsStarMenu : BaseMenu {
 		
 		// static
 		posX = ScreenHandler.getScreenWidth() * 0.0f;
-		posY = ScreenHandler.getScreenHeight() * (0.62f + bModifier);
+		posY = ScreenHandler.getScreenHeight() * (0.62f + verticalShift);
 		
 		s.font = m_mediumText;
 		s.alignment = TextAnchor.MiddleCenter;
