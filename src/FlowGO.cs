@@ -92,13 +92,13 @@ public class FlowGO : MonoBehaviour
 		//set world sky here as default
 		switch (SuperCore.instance().getChosenWorld())
 		{
-		case 0:
+		case (int)LevelHandler.World.Easy:
 			LevelColourScript.SetMaterials(LevelColourScript.SkyType.Easy);
 			break;
-		case 1:
+		case (int)LevelHandler.World.Normal:
 			LevelColourScript.SetMaterials(LevelColourScript.SkyType.Normal);
 			break;
-		case 2:
+		case (int)LevelHandler.World.Expert:
 			LevelColourScript.SetMaterials(LevelColourScript.SkyType.Expert);
 			break;
 		default:

@@ -17,12 +17,12 @@ public class HeliSpawnerScript : MonoBehaviour
 
         switch (m_superCore.getChosenChopper())
         {
-            case 0: heliPrefab = Resources.Load("HeliBeginnerPrefab"); break;
-            case 1: heliPrefab = Resources.Load("HeliChinookBeginnerPrefab"); break;
-            case 2: heliPrefab = Resources.Load("HeliProPrefab"); break;
-            case 5: heliPrefab = Resources.Load("HeliSuperProPrefab"); break;
-            case 3: heliPrefab = Resources.Load("HeliUfoPrefab"); break;
-            case 4: heliPrefab = Resources.Load("HeliAttackPrefab"); break;
+            case (int)ChopperHandler.ChopperType.Beginner: heliPrefab = Resources.Load("HeliBeginnerPrefab"); break;
+            case (int)ChopperHandler.ChopperType.DualRotor: heliPrefab = Resources.Load("HeliChinookBeginnerPrefab"); break;
+            case (int)ChopperHandler.ChopperType.Pro: heliPrefab = Resources.Load("HeliProPrefab"); break;
+            case (int)ChopperHandler.ChopperType.SuperPro: heliPrefab = Resources.Load("HeliSuperProPrefab"); break;
+            case (int)ChopperHandler.ChopperType.UFO: heliPrefab = Resources.Load("HeliUfoPrefab"); break;
+            case (int)ChopperHandler.ChopperType.Attack: heliPrefab = Resources.Load("HeliAttackPrefab"); break;
         }
         
 		m_heli = (GameObject)Instantiate(heliPrefab, spawnPoint.transform.position, spawnPoint.transform.rotation);

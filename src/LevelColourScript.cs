@@ -25,8 +25,8 @@ public class LevelColourScript
 			break;
 		}
 
-		GameObject[] bjects = (GameObject[])GameObject.FindSceneObjectsOfType(typeof(GameObject));
-		foreach (GameObject obj in bjects) {
+		GameObject[] sceneObjects = (GameObject[])GameObject.FindSceneObjectsOfType(typeof(GameObject));
+		foreach (GameObject obj in sceneObjects) {
 			Renderer[] renderers = obj.GetComponents<Renderer>();
 			foreach (Renderer renderer in renderers) {
 				if (renderer.sharedMaterial.HasProperty("_SkyColor")) {

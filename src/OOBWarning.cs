@@ -35,7 +35,6 @@ public class OOBWarning : MonoBehaviour
     private void OnGUI()
     { 
         if (!Event.current.type.Equals(EventType.Repaint))
-
             return;
 
         if (m_active && m_gameMonitorScript.isOutOfBoundsWarning() && m_warningTexture != null)

@@ -84,7 +84,7 @@ public class PreviewCameraHandler : MonoBehaviour
         PreviewCameraLocationData data = m_previewCameraLocationData[m_locationIndex];
 
         //calculate position
-        float angleOffset = data.m_initialOffset + 140.0f - ((m_timer / (float)data.m_timeForOneRevolution) * 360.0f);
+        float angleOffset = data.m_initialOffset + 140.0f - ((m_timer / data.m_timeForOneRevolution) * 360.0f);
 
         Quaternion rotation = Quaternion.AngleAxis(angleOffset, Vector3.up);
 

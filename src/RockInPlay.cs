@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 public class RockInPlay : MonoBehaviour
@@ -13,10 +12,6 @@ public class RockInPlay : MonoBehaviour
     public bool m_localAxes;
     private float m_timer;
     
-    public RockInPlay()
-    {
-    }
-    
     private void Awake()
     {
         this.m_timer = 0.0f;
@@ -25,11 +20,11 @@ public class RockInPlay : MonoBehaviour
     
     private void Update()
     {
-        if (!((UnityEngine.Object) this.m_gameMonitorScript))
+        if (!this.m_gameMonitorScript)
             return;
         if (!this.m_gameMonitorScript.isActive() && !SuperCore.instance().isPreviewMode())
             return;
-        this.m_timer = this.m_timer + Time.deltaTime;
+        this.m_timer += Time.deltaTime;
         if (this.m_localAxes)
         {
             if (this.m_aroundUp)
@@ -46,11 +41,7 @@ public class RockInPlay : MonoBehaviour
             this.transform.Rotate(Vector3.up * Time.deltaTime * this.speed, Space.Self);
         else if (this.m_aroundForward)
             this.transform.Rotate(Vector3.forward * Time.deltaTime * this.speed, Space.Self);
-        else
-        {
-            if (!this.m_aroundRight)
-                return;
+        else if (this.m_aroundRight)
             this.transform.Rotate(Vector3.right * Time.deltaTime * this.speed, Space.Self);
-        }
     }
 }

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 public class RotateInPlay : MonoBehaviour
@@ -10,10 +9,6 @@ public class RotateInPlay : MonoBehaviour
     public bool m_aroundRight;
     public float m_offset;
     public bool m_localAxes;
-    
-    public RotateInPlay()
-    {
-    }
     
     private void Awake()
     {
@@ -28,20 +23,16 @@ public class RotateInPlay : MonoBehaviour
                 this.transform.Rotate(this.transform.right * this.m_offset, Space.Self);
         }
         else if (this.m_aroundUp)
-            this.transform.Rotate(new Vector3(0.0f, 1f, 0.0f) * this.m_offset, Space.Self);
+            this.transform.Rotate(Vector3.up * this.m_offset, Space.Self);
         else if (this.m_aroundForward)
-            this.transform.Rotate(new Vector3(0.0f, 0.0f, 1f) * this.m_offset, Space.Self);
-        else
-        {
-            if (!this.m_aroundRight)
-                return;
-            this.transform.Rotate(new Vector3(1f, 0.0f, 0.0f) * this.m_offset, Space.Self);
-        }
+            this.transform.Rotate(Vector3.forward * this.m_offset, Space.Self);
+        else if (this.m_aroundRight)
+            this.transform.Rotate(Vector3.right * this.m_offset, Space.Self);
     }
     
     private void Update()
     {
-        if (!((UnityEngine.Object) this.m_gameMonitorScript))
+        if (!this.m_gameMonitorScript)
             return;
         if (!this.m_gameMonitorScript.isActive() && !SuperCore.instance().isPreviewMode())
             return;
@@ -55,14 +46,10 @@ public class RotateInPlay : MonoBehaviour
                 this.transform.Rotate(this.transform.right * Time.deltaTime * this.speed, Space.Self);
         }
         else if (this.m_aroundUp)
-            this.transform.Rotate(new Vector3(0.0f, 1f, 0.0f) * Time.deltaTime * this.speed, Space.Self);
+            this.transform.Rotate(Vector3.up * Time.deltaTime * this.speed, Space.Self);
         else if (this.m_aroundForward)
-            this.transform.Rotate(new Vector3(0.0f, 0.0f, 1f) * Time.deltaTime * this.speed, Space.Self);
-        else
-        {
-            if (!this.m_aroundRight)
-                return;
-            this.transform.Rotate(new Vector3(1f, 0.0f, 0.0f) * Time.deltaTime * this.speed, Space.Self);
-        }
+            this.transform.Rotate(Vector3.forward * Time.deltaTime * this.speed, Space.Self);
+        else if (this.m_aroundRight)
+            this.transform.Rotate(Vector3.right * Time.deltaTime * this.speed, Space.Self);
     }
 }

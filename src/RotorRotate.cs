@@ -6,14 +6,6 @@ public class RotorRotate : MonoBehaviour
     public float rotorspeedpowerfactor;
     public static bool powered;
     
-    public RotorRotate()
-    {
-    }
-    
-    static RotorRotate()
-    {
-    }
-    
     private void Start()
     {
     }
@@ -22,7 +14,7 @@ public class RotorRotate : MonoBehaviour
     {
         float currentSpeed = this.rotorspeed;
         if (RotorRotate.powered)
-            currentSpeed = currentSpeed * this.rotorspeedpowerfactor;
+            currentSpeed *= this.rotorspeedpowerfactor;
         this.transform.Rotate(Vector3.forward * Time.deltaTime * currentSpeed, Space.World);
     }
 }

@@ -2,12 +2,7 @@ using UnityEngine;
 
 public class SetShadowAlpha : MonoBehaviour
 {
-    public float m_alpha;
-    
-    public SetShadowAlpha()
-    {
-        this.m_alpha = 1f;
-    }
+    public float m_alpha = 1f;
     
     private void Start()
     {

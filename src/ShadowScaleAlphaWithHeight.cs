@@ -8,10 +8,6 @@ public class ShadowScaleAlphaWithHeight : MonoBehaviour
     public float m_minimumAlpha;
     public float m_maximumAlpha;
     
-    public ShadowScaleAlphaWithHeight()
-    {
-    }
-    
     private void Start()
     {
     }

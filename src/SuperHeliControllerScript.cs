@@ -1,5 +1,4 @@
 using UnityEngine;
-using System;
 
 public class SuperHeliControllerScript : MonoBehaviour
 {
@@ -29,10 +28,6 @@ public class SuperHeliControllerScript : MonoBehaviour
 
 
 	bool m_active;
-
-	public SuperHeliControllerScript()
-	{
-	}
 
 	void Start()
 	{

@@ -69,7 +69,7 @@ public class TargetTimeScript : MonoBehaviour
 		m_starMissingTexture = ResultsMenuSystem.Instance.g_starMissingTexture;
 		m_blankTexture = ResultsMenuSystem.Instance.g_blankTexture;
 
-		m_gameMonitorScript = GameObject.Find("GameMonitor").GetComponent("GameMonitorScript") as GameMonitorScript; ;
+		m_gameMonitorScript = GameObject.Find("GameMonitor").GetComponent("GameMonitorScript") as GameMonitorScript;
 	}
 
 	// Update is called once per frame
@@ -81,7 +81,7 @@ public class TargetTimeScript : MonoBehaviour
 
 			m_progress = 1.0f;
 
-			float timeFrac = m_timer / 0.6f; ;
+			float timeFrac = m_timer / 0.6f;
 			if (timeFrac > 1.0f)
 			{
 				gameObject.SetActive(false);
@@ -291,19 +291,19 @@ public class TargetTimeScript : MonoBehaviour
 		bool starThree = m_starFast;
 
 		GUI.color = new Color(1, 1, 1, backingAlpha);
-		Texture starTextureOne = null;
+		Texture starTextureThree = null;
 		if (starThree)
 		{
-			starTextureOne = m_starTexture;
+			starTextureThree = m_starTexture;
 		}
 		else
 		{
-			starTextureOne = m_starMissingTexture;
+			starTextureThree = m_starMissingTexture;
 		}
 
 		float gemBoxX = ScreenHandler.getScreenWidth() - vertMenuOffset - gemBoxSize;
 		float gemBoxY = menuBarHeight * 0.5f - gemBoxHeight * 0.5f;
 		Rect gemRect = new Rect(gemBoxX, gemBoxY + infoBarOffset, gemBoxSize, gemBoxHeight);
-		GUI.DrawTexture(gemRect, starTextureOne, ScaleMode.StretchToFill, true);
+		GUI.DrawTexture(gemRect, starTextureThree, ScaleMode.StretchToFill, true);
 	}
 }

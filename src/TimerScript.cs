@@ -27,7 +27,7 @@ public class TimerScript : MonoBehaviour
 	{
 		ScreenHandler.poke();
 
-		m_gameMonitorScript = GameObject.Find("GameMonitor").GetComponent("GameMonitorScript") as GameMonitorScript; ;
+		m_gameMonitorScript = GameObject.Find("GameMonitor").GetComponent("GameMonitorScript") as GameMonitorScript;
 
 
 		m_scale = ScreenHandler.getScale();
@@ -64,10 +64,10 @@ public class TimerScript : MonoBehaviour
 		{
 			float realTimeNow = Time.realtimeSinceStartup;
 
-			float m_timer = 0.6f;
+			float fadeDuration = 0.6f;
 			float timeNow = realTimeNow - m_fadeStart;
-			float atom = timeNow / m_timer;
-			if (atom > 1.0f)
+			float fadeProgress = timeNow / fadeDuration;
+			if (fadeProgress > 1.0f)
 			{
 				hide();
 			}
