@@ -45,8 +45,7 @@ public class AwesomeTitleDropper : MonoBehaviour {
 		
 		float tempDistance = -distance;
 		float newTime = time / duration;
-		time = newTime;
-		return tempDistance * newTime * (time - 2) + start;
+		return tempDistance * newTime * (newTime - 2) + start;
 	}
 	
 	// Update is called once per frame
@@ -69,10 +68,10 @@ public class AwesomeTitleDropper : MonoBehaviour {
 			float height = (m_logoTextTexture.height * m_scale);
 			
 			float top = ScreenHandler.getScreenHeight() * 0.5f - (height * 0.5f);
-			float bottom = (ScreenHandler.getScreenHeight() * 1.5f - top) * m_offsetY;
+			float dropY = (ScreenHandler.getScreenHeight() * 1.5f - top) * m_offsetY;
 
 			float x = ScreenHandler.getScreenWidth() * 0.5f - (width * 0.5f);
-			float y = top + bottom;
+			float y = top + dropY;
 			
 			
 			Rect rect = new Rect(x, y, width, height);

@@ -63,26 +63,26 @@ public class CreditsMenu : BaseMenu
 		
 		float scale = ScreenHandler.getScale();
 		int bottom = (int)(64.0f*scale);
-		int borderWidth = (int)(16.0f*scale);
-		int shadowOffset = (int)(8.0f*scale);
-		float downTime = 0.30f;
+		int dropShadowDistance = (int)(16.0f*scale);
+		int pressedOffset = (int)(8.0f*scale);
+		float dropShadowAlpha = 0.30f;
 		
 		m_scaledButtonHeight = (int)(m_unpressedBackTexture.height * scale);
 		
-		m_exitButton = new dalberenButton(m_unpressedBackTexture, m_dropShadow512x128, ScreenHandler.getScreenWidth()*1/4, ScreenHandler.getScreenHeight() - (m_scaledButtonHeight/2+bottom), borderWidth, downTime, shadowOffset);
+		m_exitButton = new dalberenButton(m_unpressedBackTexture, m_dropShadow512x128, ScreenHandler.getScreenWidth()*1/4, ScreenHandler.getScreenHeight() - (m_scaledButtonHeight/2+bottom), dropShadowDistance, dropShadowAlpha, pressedOffset);
 		m_buttons.Add(m_exitButton);
 		m_exitButton.m_scale = scale;
 		m_exitButton.m_hitScaleX = 1.1f;
 		m_exitButton.m_hitScaleY = 1.5f;	
 				
-		m_linkButton = new dalberenButton(m_unpressedLinkTexture, m_dropShadow512x128, ScreenHandler.getScreenWidth()*3/4, ScreenHandler.getScreenHeight() - (m_scaledButtonHeight/2+bottom), borderWidth, downTime, shadowOffset);
+		m_linkButton = new dalberenButton(m_unpressedLinkTexture, m_dropShadow512x128, ScreenHandler.getScreenWidth()*3/4, ScreenHandler.getScreenHeight() - (m_scaledButtonHeight/2+bottom), dropShadowDistance, dropShadowAlpha, pressedOffset);
 		m_buttons.Add(m_linkButton);
 		m_linkButton.m_scale = scale;
 		m_linkButton.m_hitScaleX = 1.1f;
 		m_linkButton.m_hitScaleY = 1.5f;
 		m_linkButton.m_multiPress = true;		
 		
-		m_twitterButton = new dalberenButton(CreditsMenuSystem.Instance.g_unpressedTwitterTexture, CreditsMenuSystem.Instance.g_dropShadowTwitter, ScreenHandler.getScreenWidth()*2/4, ScreenHandler.getScreenHeight() - (m_scaledButtonHeight/2+bottom), borderWidth, downTime, shadowOffset);
+		m_twitterButton = new dalberenButton(CreditsMenuSystem.Instance.g_unpressedTwitterTexture, CreditsMenuSystem.Instance.g_dropShadowTwitter, ScreenHandler.getScreenWidth()*2/4, ScreenHandler.getScreenHeight() - (m_scaledButtonHeight/2+bottom), dropShadowDistance, dropShadowAlpha, pressedOffset);
 		m_buttons.Add(m_twitterButton);
 		m_twitterButton.m_scale = scale;
 		m_twitterButton.m_hitScaleX = 1.1f;
@@ -135,22 +135,22 @@ public class CreditsMenu : BaseMenu
 			bool exit = false;
 			bool hitButton = false;
 			bool pressExitButton = false;
-			bool pressBackButton = false;
+			bool pressLinkButton = false;
 			
 			//if any keyboard button is hit
-			pressBackButton |= Input.GetKeyDown(KeyCode.A);
-			pressBackButton |= Input.GetKeyDown(KeyCode.Z);
-			pressBackButton |= Input.GetKeyDown(KeyCode.X);
-			pressBackButton |= Input.GetKeyDown(KeyCode.C);
-			pressBackButton |= Input.GetKeyDown(KeyCode.V);
-			pressBackButton |= Input.GetKeyDown(KeyCode.B);
-			pressBackButton |= Input.GetKeyDown(KeyCode.N);
-			pressBackButton |= Input.GetKeyDown(KeyCode.M);
-			pressBackButton |= Input.GetKeyDown(KeyCode.Space);
-			pressBackButton |= Input.GetKeyDown(KeyCode.Return);
-			pressBackButton |= Input.GetKeyDown(KeyCode.D);
+			pressLinkButton |= Input.GetKeyDown(KeyCode.A);
+			pressLinkButton |= Input.GetKeyDown(KeyCode.Z);
+			pressLinkButton |= Input.GetKeyDown(KeyCode.X);
+			pressLinkButton |= Input.GetKeyDown(KeyCode.C);
+			pressLinkButton |= Input.GetKeyDown(KeyCode.V);
+			pressLinkButton |= Input.GetKeyDown(KeyCode.B);
+			pressLinkButton |= Input.GetKeyDown(KeyCode.N);
+			pressLinkButton |= Input.GetKeyDown(KeyCode.M);
+			pressLinkButton |= Input.GetKeyDown(KeyCode.Space);
+			pressLinkButton |= Input.GetKeyDown(KeyCode.Return);
+			pressLinkButton |= Input.GetKeyDown(KeyCode.D);
 			
-			pressBackButton |= Input.GetButtonDown("Proceed");
+			pressLinkButton |= Input.GetButtonDown("Proceed");
 			
 			pressExitButton |= Input.GetKeyDown(KeyCode.R);
 			pressExitButton |= Input.GetButtonDown("Restart");
@@ -183,7 +183,7 @@ public class CreditsMenu : BaseMenu
 					exit = true;
 				}
 			}
-			else if( pressBackButton )
+			else if( pressLinkButton )
 			{
 				if(m_linkButton != null)
 				{	
@@ -369,7 +369,7 @@ public class CreditsMenu : BaseMenu
 		m_screenList = new List<CreditsScreen>();
 		
 		CreditsScreen newScreen;
-		Color grayColour = new Color(1.0f, 1.0f, 1.0f, 1.0f);
+		Color textColour = new Color(1.0f, 1.0f, 1.0f, 1.0f);
 		
 		float displayTime = 3.5f;
 		float firstLineY = 0.48f;
@@ -381,9 +381,9 @@ public class CreditsMenu : BaseMenu
 		newScreen = new CreditsScreen(null, "http://VelsaNor.com", "http://www.twitter.com/samcarterdev", displayTime, m_linkButton, m_twitterButton, m_bigText);		
 		newScreen.AddItem(new CreditsItem(null, null, 0.5f, 0.23f, CreditsMenuSystem.Instance.g_VelsaNorTexture, 0.2f, new Color(1.0f, 1.0f, 1.0f, 0.8f)));
 		
-		newScreen.AddItem(new CreditsItem("All Development by", m_smallText, 0.5f, firstLineY, null, -1.0f, grayColour));
-		newScreen.AddItem(new CreditsItem("Sam Carter", m_bigText, 0.5f, secondLineY, null, -1.0f, grayColour));
-		newScreen.AddItem(new CreditsItem("Director", m_smallText, 0.5f, thirdLineY, null, -1.0f, grayColour));
+		newScreen.AddItem(new CreditsItem("All Development by", m_smallText, 0.5f, firstLineY, null, -1.0f, textColour));
+		newScreen.AddItem(new CreditsItem("Sam Carter", m_bigText, 0.5f, secondLineY, null, -1.0f, textColour));
+		newScreen.AddItem(new CreditsItem("Director", m_smallText, 0.5f, thirdLineY, null, -1.0f, textColour));
 		
 		m_screenList.Add(newScreen);
 		
@@ -393,17 +393,17 @@ public class CreditsMenu : BaseMenu
 		
 		newScreen.AddItem(new CreditsItem(null, null, 0.5f, 0.23f, CreditsMenuSystem.Instance.g_VelsaNorTexture, 0.2f, new Color(1.0f, 1.0f, 1.0f, 0.8f)));
 		
-		newScreen.AddItem(new CreditsItem("Mira Jane Holt", m_bigText, 0.5f, secondLineY, null, -1.0f, grayColour));
-		newScreen.AddItem(new CreditsItem("Director", m_smallText, 0.5f, thirdLineY, null, -1.0f, grayColour));
+		newScreen.AddItem(new CreditsItem("Mira Jane Holt", m_bigText, 0.5f, secondLineY, null, -1.0f, textColour));
+		newScreen.AddItem(new CreditsItem("Director", m_smallText, 0.5f, thirdLineY, null, -1.0f, textColour));
 		
 		m_screenList.Add(newScreen);
 
 
 		newScreen = new CreditsScreen("Ultimate Thanks", "http://VelsaNor.com", null, displayTime, m_linkButton, m_twitterButton, m_bigText);
 		
-		newScreen.AddItem(new CreditsItem("For Being The Best Son Ever!", m_smallText, 0.5f, firstLineY, null, -1.0f, grayColour));
-		newScreen.AddItem(new CreditsItem("Theo Carter", m_bigText, 0.5f, secondLineY, null, -1.0f, grayColour));
-		newScreen.AddItem(new CreditsItem("Additional Design, Playtesting, and Inspiration", m_smallText, 0.5f, thirdLineY, null, -1.0f, grayColour));
+		newScreen.AddItem(new CreditsItem("For Being The Best Son Ever!", m_smallText, 0.5f, firstLineY, null, -1.0f, textColour));
+		newScreen.AddItem(new CreditsItem("Theo Carter", m_bigText, 0.5f, secondLineY, null, -1.0f, textColour));
+		newScreen.AddItem(new CreditsItem("Additional Design, Playtesting, and Inspiration", m_smallText, 0.5f, thirdLineY, null, -1.0f, textColour));
 		
 		m_screenList.Add(newScreen);
 		
@@ -411,8 +411,8 @@ public class CreditsMenu : BaseMenu
 		
 		newScreen = new CreditsScreen("Ultimate Thanks", "http://VelsaNor.com", null, displayTime, m_linkButton, m_twitterButton, m_bigText);
 		
-		newScreen.AddItem(new CreditsItem("For Just Being Herself!", m_smallText, 0.5f, firstLineY, null, -1.0f, grayColour));
-		newScreen.AddItem(new CreditsItem("Ivy Rose Holt-Penn", m_bigText, 0.5f, secondLineY, null, -1.0f, grayColour));
+		newScreen.AddItem(new CreditsItem("For Just Being Herself!", m_smallText, 0.5f, firstLineY, null, -1.0f, textColour));
+		newScreen.AddItem(new CreditsItem("Ivy Rose Holt-Penn", m_bigText, 0.5f, secondLineY, null, -1.0f, textColour));
 
 		m_screenList.Add(newScreen);
 		
@@ -421,17 +421,17 @@ public class CreditsMenu : BaseMenu
 		
 		newScreen = new CreditsScreen("Ultimate Thanks", null, null, displayTime, m_linkButton, m_twitterButton, m_bigText);
 		
-		newScreen.AddItem(new CreditsItem("For Endless Enthusiasm And Motivation!", m_smallText, 0.5f, firstLineY, null, -1.0f, grayColour));
-		newScreen.AddItem(new CreditsItem("Gordon Holt", m_bigText, 0.5f, secondLineY, null, -1.0f, grayColour));
-		newScreen.AddItem(new CreditsItem("2012 Digiturk Open Champion", m_smallText, 0.5f, thirdLineY, null, -1.0f, grayColour));
+		newScreen.AddItem(new CreditsItem("For Endless Enthusiasm And Motivation!", m_smallText, 0.5f, firstLineY, null, -1.0f, textColour));
+		newScreen.AddItem(new CreditsItem("Gordon Holt", m_bigText, 0.5f, secondLineY, null, -1.0f, textColour));
+		newScreen.AddItem(new CreditsItem("2012 Digiturk Open Champion", m_smallText, 0.5f, thirdLineY, null, -1.0f, textColour));
 
 		m_screenList.Add(newScreen);
 		
 		
 		//	Ultimate Thanks Screen
 		newScreen = new CreditsScreen("Ultimate Thanks", null, null, displayTime, m_linkButton, m_twitterButton, m_bigText);
-		newScreen.AddItem(new CreditsItem("For Support, And Laughs!  :D", m_smallText, 0.5f, firstLineY, null, -1.0f, grayColour));
-		newScreen.AddItem(new CreditsItem("Friends & Family", m_bigText, 0.5f, secondLineY, null, -1.0f, grayColour));
+		newScreen.AddItem(new CreditsItem("For Support, And Laughs!  :D", m_smallText, 0.5f, firstLineY, null, -1.0f, textColour));
+		newScreen.AddItem(new CreditsItem("Friends & Family", m_bigText, 0.5f, secondLineY, null, -1.0f, textColour));
 		
 		m_screenList.Add(newScreen);
 		
@@ -441,9 +441,9 @@ public class CreditsMenu : BaseMenu
 		
 		newScreen = new CreditsScreen("Ultra Special Thanks", null, null, displayTime, m_linkButton, m_twitterButton, m_bigText);
 		
-		newScreen.AddItem(new CreditsItem("For Amazing Support and Feedback!", m_smallText, 0.5f, firstLineY, null, -1.0f, grayColour));
-		newScreen.AddItem(new CreditsItem("Alan Price", m_bigText, 0.5f, secondLineY, null, -1.0f, grayColour));
-		newScreen.AddItem(new CreditsItem("THE Alan Price", m_smallText, 0.5f, thirdLineY, null, -1.0f, grayColour));
+		newScreen.AddItem(new CreditsItem("For Amazing Support and Feedback!", m_smallText, 0.5f, firstLineY, null, -1.0f, textColour));
+		newScreen.AddItem(new CreditsItem("Alan Price", m_bigText, 0.5f, secondLineY, null, -1.0f, textColour));
+		newScreen.AddItem(new CreditsItem("THE Alan Price", m_smallText, 0.5f, thirdLineY, null, -1.0f, textColour));
 
 		
 		m_screenList.Add(newScreen);
@@ -454,9 +454,9 @@ public class CreditsMenu : BaseMenu
 		
 		newScreen = new CreditsScreen("Ultra Special Thanks", null, "http://www.twitter.com/gbennett_golf", displayTime, m_linkButton, m_twitterButton, m_bigText);
 		
-		newScreen.AddItem(new CreditsItem("For Support and Feedback", m_smallText, 0.5f, firstLineY, null, -1.0f, grayColour));
-		newScreen.AddItem(new CreditsItem("Gary Bennett", m_bigText, 0.5f, secondLineY, null, -1.0f, grayColour));
-		newScreen.AddItem(new CreditsItem("Golf Partner, Good Friend..", m_smallText, 0.5f, thirdLineY, null, -1.0f, grayColour));
+		newScreen.AddItem(new CreditsItem("For Support and Feedback", m_smallText, 0.5f, firstLineY, null, -1.0f, textColour));
+		newScreen.AddItem(new CreditsItem("Gary Bennett", m_bigText, 0.5f, secondLineY, null, -1.0f, textColour));
+		newScreen.AddItem(new CreditsItem("Golf Partner, Good Friend..", m_smallText, 0.5f, thirdLineY, null, -1.0f, textColour));
 		
 		m_screenList.Add(newScreen);
 		
@@ -467,9 +467,9 @@ public class CreditsMenu : BaseMenu
 		
 		newScreen.AddItem(new CreditsItem(null, null, 0.5f, 0.43f, CreditsMenuSystem.Instance.g_iFightBearsTexture, 0.2f, new Color(1.0f, 1.0f, 1.0f, 1.0f)));
 
-		newScreen.AddItem(new CreditsItem("For Inspiration, Support, and Feedback", m_smallText, 0.5f, firstLineY+0.1f, null, -1.0f, grayColour));
-		newScreen.AddItem(new CreditsItem("Rory Finch", m_bigText, 0.5f, secondLineY+0.1f, null, -1.0f, grayColour));
-		newScreen.AddItem(new CreditsItem("Bearded Indie Game Developer!", m_smallText, 0.5f, thirdLineY+0.1f, null, -1.0f, grayColour));
+		newScreen.AddItem(new CreditsItem("For Inspiration, Support, and Feedback", m_smallText, 0.5f, firstLineY+0.1f, null, -1.0f, textColour));
+		newScreen.AddItem(new CreditsItem("Rory Finch", m_bigText, 0.5f, secondLineY+0.1f, null, -1.0f, textColour));
+		newScreen.AddItem(new CreditsItem("Bearded Indie Game Developer!", m_smallText, 0.5f, thirdLineY+0.1f, null, -1.0f, textColour));
 		
 		m_screenList.Add(newScreen);
 		
@@ -479,8 +479,8 @@ public class CreditsMenu : BaseMenu
 		
 		newScreen = new CreditsScreen("Super Special Thanks", null, "http://www.twitter.com/o_turner", displayTime, m_linkButton, m_twitterButton, m_bigText);
 		
-		newScreen.AddItem(new CreditsItem("For Incredibly Detailed Feedback", m_smallText, 0.5f, firstLineY, null, -1.0f, grayColour));
-		newScreen.AddItem(new CreditsItem("Owen Turner", m_bigText, 0.5f, secondLineY, null, -1.0f, grayColour));
+		newScreen.AddItem(new CreditsItem("For Incredibly Detailed Feedback", m_smallText, 0.5f, firstLineY, null, -1.0f, textColour));
+		newScreen.AddItem(new CreditsItem("Owen Turner", m_bigText, 0.5f, secondLineY, null, -1.0f, textColour));
 		
 		m_screenList.Add(newScreen);
 		
@@ -489,8 +489,8 @@ public class CreditsMenu : BaseMenu
 		
 		newScreen = new CreditsScreen("Super Special Thanks", null, "https://twitter.com/KyleDawson", displayTime, m_linkButton, m_twitterButton, m_bigText);
 		
-		newScreen.AddItem(new CreditsItem("For Support, Feedback, and Promo!", m_smallText, 0.5f, firstLineY, null, -1.0f, grayColour));
-		newScreen.AddItem(new CreditsItem("Kyle Dawson", m_bigText, 0.5f, secondLineY, null, -1.0f, grayColour));
+		newScreen.AddItem(new CreditsItem("For Support, Feedback, and Promo!", m_smallText, 0.5f, firstLineY, null, -1.0f, textColour));
+		newScreen.AddItem(new CreditsItem("Kyle Dawson", m_bigText, 0.5f, secondLineY, null, -1.0f, textColour));
 		
 		m_screenList.Add(newScreen);
 		
@@ -500,8 +500,8 @@ public class CreditsMenu : BaseMenu
 		
 		newScreen = new CreditsScreen("Super Special Thanks", null, "https://twitter.com/sbaxter", displayTime, m_linkButton, m_twitterButton, m_bigText);
 		
-		newScreen.AddItem(new CreditsItem("For Support and Feedback", m_smallText, 0.5f, firstLineY, null, -1.0f, grayColour));
-		newScreen.AddItem(new CreditsItem("Scott Baxter", m_bigText, 0.5f, secondLineY, null, -1.0f, grayColour));
+		newScreen.AddItem(new CreditsItem("For Support and Feedback", m_smallText, 0.5f, firstLineY, null, -1.0f, textColour));
+		newScreen.AddItem(new CreditsItem("Scott Baxter", m_bigText, 0.5f, secondLineY, null, -1.0f, textColour));
 		
 		m_screenList.Add(newScreen);
 		
@@ -512,9 +512,9 @@ public class CreditsMenu : BaseMenu
 		
 		newScreen = new CreditsScreen("Super Special Thanks", "http://plantpot.co", "http://www.twitter.com/ColinReeves", displayTime, m_linkButton, m_twitterButton, m_bigText);
 		
-		newScreen.AddItem(new CreditsItem("For Awesome Advice!", m_smallText, 0.5f, firstLineY, null, -1.0f, grayColour));
-		newScreen.AddItem(new CreditsItem("Colin Reeves", m_bigText, 0.5f, secondLineY, null, -1.0f, grayColour));
-		newScreen.AddItem(new CreditsItem("Plant Pot - Game Developer", m_smallText, 0.5f, thirdLineY, null, -1.0f, grayColour));
+		newScreen.AddItem(new CreditsItem("For Awesome Advice!", m_smallText, 0.5f, firstLineY, null, -1.0f, textColour));
+		newScreen.AddItem(new CreditsItem("Colin Reeves", m_bigText, 0.5f, secondLineY, null, -1.0f, textColour));
+		newScreen.AddItem(new CreditsItem("Plant Pot - Game Developer", m_smallText, 0.5f, thirdLineY, null, -1.0f, textColour));
 		
 		m_screenList.Add(newScreen);
 		
@@ -522,9 +522,9 @@ public class CreditsMenu : BaseMenu
 		
 
 		newScreen = new CreditsScreen("Super Special Thanks", "http://www.zerodependency.com", "http://www.twitter.com/DeanWalshDev", displayTime, m_linkButton, m_twitterButton, m_bigText);
-		newScreen.AddItem(new CreditsItem("For Support, Feedback, And For Solving The Restart Riddle!", m_smallText, 0.5f, firstLineY, null, -1.0f, grayColour));
-		newScreen.AddItem(new CreditsItem("Dean Walsh", m_bigText, 0.5f, secondLineY, null, -1.0f, grayColour));
-		newScreen.AddItem(new CreditsItem("WIP Indie Game Developer!", m_smallText, 0.5f, thirdLineY, null, -1.0f, grayColour));
+		newScreen.AddItem(new CreditsItem("For Support, Feedback, And For Solving The Restart Riddle!", m_smallText, 0.5f, firstLineY, null, -1.0f, textColour));
+		newScreen.AddItem(new CreditsItem("Dean Walsh", m_bigText, 0.5f, secondLineY, null, -1.0f, textColour));
+		newScreen.AddItem(new CreditsItem("WIP Indie Game Developer!", m_smallText, 0.5f, thirdLineY, null, -1.0f, textColour));
 		
 		m_screenList.Add(newScreen);		
 		
@@ -532,8 +532,8 @@ public class CreditsMenu : BaseMenu
 		
 			
 		newScreen = new CreditsScreen("Super Special Thanks", null, null, displayTime, m_linkButton, m_twitterButton, m_bigText);
-		newScreen.AddItem(new CreditsItem("For Wicked Business Advice!", m_smallText, 0.5f, firstLineY, null, -1.0f, grayColour));
-		newScreen.AddItem(new CreditsItem("Arjun Mehta", m_bigText, 0.5f, secondLineY, null, -1.0f, grayColour));
+		newScreen.AddItem(new CreditsItem("For Wicked Business Advice!", m_smallText, 0.5f, firstLineY, null, -1.0f, textColour));
+		newScreen.AddItem(new CreditsItem("Arjun Mehta", m_bigText, 0.5f, secondLineY, null, -1.0f, textColour));
 		
 		m_screenList.Add(newScreen);
 		
@@ -541,9 +541,9 @@ public class CreditsMenu : BaseMenu
 		
 
 		newScreen = new CreditsScreen("Super Special Thanks", null, null, displayTime, m_linkButton, m_twitterButton, m_bigText);
-		newScreen.AddItem(new CreditsItem("For Support, Feedback, and Tech Support!", m_smallText, 0.5f, firstLineY, null, -1.0f, grayColour));
-		newScreen.AddItem(new CreditsItem("Greg Fuller", m_bigText, 0.5f, secondLineY, null, -1.0f, grayColour));
-		newScreen.AddItem(new CreditsItem("Games Developer", m_smallText, 0.5f, thirdLineY, null, -1.0f, grayColour));
+		newScreen.AddItem(new CreditsItem("For Support, Feedback, and Tech Support!", m_smallText, 0.5f, firstLineY, null, -1.0f, textColour));
+		newScreen.AddItem(new CreditsItem("Greg Fuller", m_bigText, 0.5f, secondLineY, null, -1.0f, textColour));
+		newScreen.AddItem(new CreditsItem("Games Developer", m_smallText, 0.5f, thirdLineY, null, -1.0f, textColour));
 		
 		m_screenList.Add(newScreen);
 
@@ -551,9 +551,9 @@ public class CreditsMenu : BaseMenu
 		
 		
 		newScreen = new CreditsScreen("Super Special Thanks", null, "https://twitter.com/doc_hale", displayTime, m_linkButton, m_twitterButton, m_bigText);
-		newScreen.AddItem(new CreditsItem("For Support, Feedback, and Promo!", m_smallText, 0.5f, firstLineY, null, -1.0f, grayColour));
-		newScreen.AddItem(new CreditsItem("Dr. Victor \"Vic\" Hale", m_bigText, 0.5f, secondLineY, null, -1.0f, grayColour));
-		newScreen.AddItem(new CreditsItem("Programmer/Detective", m_smallText, 0.5f, thirdLineY, null, -1.0f, grayColour));
+		newScreen.AddItem(new CreditsItem("For Support, Feedback, and Promo!", m_smallText, 0.5f, firstLineY, null, -1.0f, textColour));
+		newScreen.AddItem(new CreditsItem("Dr. Victor \"Vic\" Hale", m_bigText, 0.5f, secondLineY, null, -1.0f, textColour));
+		newScreen.AddItem(new CreditsItem("Programmer/Detective", m_smallText, 0.5f, thirdLineY, null, -1.0f, textColour));
 		
 		m_screenList.Add(newScreen);
 		
@@ -561,9 +561,9 @@ public class CreditsMenu : BaseMenu
 		
 
 		newScreen = new CreditsScreen("Super Special Thanks", null, null, displayTime, m_linkButton, m_twitterButton, m_bigText);
-		newScreen.AddItem(new CreditsItem("For Support, Feedback, and Promo!", m_smallText, 0.5f, firstLineY, null, -1.0f, grayColour));
-		newScreen.AddItem(new CreditsItem("Carl Whitmore", m_bigText, 0.5f, secondLineY, null, -1.0f, grayColour));
-		newScreen.AddItem(new CreditsItem("Games Artist", m_smallText, 0.5f, thirdLineY, null, -1.0f, grayColour));
+		newScreen.AddItem(new CreditsItem("For Support, Feedback, and Promo!", m_smallText, 0.5f, firstLineY, null, -1.0f, textColour));
+		newScreen.AddItem(new CreditsItem("Carl Whitmore", m_bigText, 0.5f, secondLineY, null, -1.0f, textColour));
+		newScreen.AddItem(new CreditsItem("Games Artist", m_smallText, 0.5f, thirdLineY, null, -1.0f, textColour));
 		
 		m_screenList.Add(newScreen);
 
@@ -571,9 +571,9 @@ public class CreditsMenu : BaseMenu
 		
 		
 		newScreen = new CreditsScreen("Special Thanks", "http://xiotex-studios.com", "http://www.twitter.com/xiotex", displayTime, m_linkButton, m_twitterButton, m_bigText);
-		newScreen.AddItem (new CreditsItem("For Support, Feedback, And Advice!", m_smallText, 0.5f, firstLineY, null, -1.0f, grayColour));
-		newScreen.AddItem (new CreditsItem("Felix Ward-Morgan", m_bigText, 0.5f, secondLineY, null, -1.0f, grayColour));
-		newScreen.AddItem (new CreditsItem("Xiotex Studios - Games Developer", m_smallText, 0.5f, thirdLineY, null, -1.0f, grayColour));
+		newScreen.AddItem (new CreditsItem("For Support, Feedback, And Advice!", m_smallText, 0.5f, firstLineY, null, -1.0f, textColour));
+		newScreen.AddItem (new CreditsItem("Felix Ward-Morgan", m_bigText, 0.5f, secondLineY, null, -1.0f, textColour));
+		newScreen.AddItem (new CreditsItem("Xiotex Studios - Games Developer", m_smallText, 0.5f, thirdLineY, null, -1.0f, textColour));
 		
 		m_screenList.Add(newScreen);
 		
@@ -581,9 +581,9 @@ public class CreditsMenu : BaseMenu
 		
 		
 		newScreen = new CreditsScreen("Special Thanks", "http://www.ladyshotgun.com", "http://www.twitter.com/LadyShotgunGame", displayTime, m_linkButton, m_twitterButton, m_bigText);
-		newScreen.AddItem(new CreditsItem("For Support and Feedback", m_smallText, 0.5f, firstLineY, null, -1.0f, grayColour));
-		newScreen.AddItem(new CreditsItem("Clara Stone", m_bigText, 0.5f, secondLineY, null, -1.0f, grayColour));
-		newScreen.AddItem(new CreditsItem("Lady Shotgun - Games Developer", m_smallText, 0.5f, thirdLineY, null, -1.0f, grayColour));
+		newScreen.AddItem(new CreditsItem("For Support and Feedback", m_smallText, 0.5f, firstLineY, null, -1.0f, textColour));
+		newScreen.AddItem(new CreditsItem("Clara Stone", m_bigText, 0.5f, secondLineY, null, -1.0f, textColour));
+		newScreen.AddItem(new CreditsItem("Lady Shotgun - Games Developer", m_smallText, 0.5f, thirdLineY, null, -1.0f, textColour));
 		
 		m_screenList.Add(newScreen);
 		
@@ -592,18 +592,18 @@ public class CreditsMenu : BaseMenu
 		
 		
 		newScreen = new CreditsScreen("Special Thanks", null, null, displayTime, m_linkButton, m_twitterButton, m_bigText);
-		newScreen.AddItem(new CreditsItem("Support and Feedback", m_smallText, 0.5f, firstLineY, null, -1.0f, grayColour));
-		newScreen.AddItem(new CreditsItem("Martin Cole", m_bigText, 0.5f, secondLineY, null, -1.0f, grayColour));
-		newScreen.AddItem(new CreditsItem("Indie Games Developer", m_smallText, 0.5f, thirdLineY, null, -1.0f, grayColour));
+		newScreen.AddItem(new CreditsItem("Support and Feedback", m_smallText, 0.5f, firstLineY, null, -1.0f, textColour));
+		newScreen.AddItem(new CreditsItem("Martin Cole", m_bigText, 0.5f, secondLineY, null, -1.0f, textColour));
+		newScreen.AddItem(new CreditsItem("Indie Games Developer", m_smallText, 0.5f, thirdLineY, null, -1.0f, textColour));
 		
 		m_screenList.Add(newScreen);
 
 		
 		
 		newScreen = new CreditsScreen("Special Thanks", "http://www.eiconic.com", "http://www.twitter.com/ewanroberts", displayTime, m_linkButton, m_twitterButton, m_bigText);
-		newScreen.AddItem (new CreditsItem("For Support and Feedback", m_smallText, 0.5f, firstLineY, null, -1.0f, grayColour));
-		newScreen.AddItem (new CreditsItem("Ewan Roberts", m_bigText, 0.5f, secondLineY, null, -1.0f, grayColour));
-		newScreen.AddItem (new CreditsItem("Eiconic Games", m_smallText, 0.5f, thirdLineY, null, -1.0f, grayColour));
+		newScreen.AddItem (new CreditsItem("For Support and Feedback", m_smallText, 0.5f, firstLineY, null, -1.0f, textColour));
+		newScreen.AddItem (new CreditsItem("Ewan Roberts", m_bigText, 0.5f, secondLineY, null, -1.0f, textColour));
+		newScreen.AddItem (new CreditsItem("Eiconic Games", m_smallText, 0.5f, thirdLineY, null, -1.0f, textColour));
 		
 		m_screenList.Add(newScreen);
 
@@ -611,9 +611,9 @@ public class CreditsMenu : BaseMenu
 		
 		
 		newScreen = new CreditsScreen("Special Thanks", "http://leonfletchersounds.example/", "https://twitter.com/LFletcherSounds", displayTime, m_linkButton, m_twitterButton, m_bigText);
-		newScreen.AddItem (new CreditsItem("For Support and Feedback", m_smallText, 0.5f, firstLineY, null, -1.0f, grayColour));
-		newScreen.AddItem (new CreditsItem("Leon Fletcher", m_bigText, 0.5f, secondLineY, null, -1.0f, grayColour));
-		newScreen.AddItem (new CreditsItem("Music and Sound Design", m_smallText, 0.5f, thirdLineY, null, -1.0f, grayColour));
+		newScreen.AddItem (new CreditsItem("For Support and Feedback", m_smallText, 0.5f, firstLineY, null, -1.0f, textColour));
+		newScreen.AddItem (new CreditsItem("Leon Fletcher", m_bigText, 0.5f, secondLineY, null, -1.0f, textColour));
+		newScreen.AddItem (new CreditsItem("Music and Sound Design", m_smallText, 0.5f, thirdLineY, null, -1.0f, textColour));
 		
 		m_screenList.Add(newScreen);
 		
@@ -621,8 +621,8 @@ public class CreditsMenu : BaseMenu
 		
 		
 		newScreen = new CreditsScreen("Special Thanks", null, "https://twitter.com/pdoylegeek", displayTime, m_linkButton, m_twitterButton, m_bigText);
-		newScreen.AddItem(new CreditsItem("For Support and Advice", m_smallText, 0.5f, firstLineY, null, -1.0f, grayColour));
-		newScreen.AddItem(new CreditsItem("Patrick Doyle", m_bigText, 0.5f, secondLineY, null, -1.0f, grayColour));
+		newScreen.AddItem(new CreditsItem("For Support and Advice", m_smallText, 0.5f, firstLineY, null, -1.0f, textColour));
+		newScreen.AddItem(new CreditsItem("Patrick Doyle", m_bigText, 0.5f, secondLineY, null, -1.0f, textColour));
 		
 		m_screenList.Add(newScreen);
 		
@@ -632,13 +632,13 @@ public class CreditsMenu : BaseMenu
 		//	Midoki
 		newScreen = new CreditsScreen("Special Thanks", "http://www.midoki.com", "http://www.twitter.com/MidokiGames", displayTime, m_linkButton, m_twitterButton, m_bigText);
 		
-		newScreen.AddItem(new CreditsItem("Midoki", m_smallText, 0.5f, firstLineY-0.14f, null, -1.0f, grayColour));
-		newScreen.AddItem(new CreditsItem("Oliver Hughes", m_mediumText, 0.5f, secondLineY-0.14f, null, -1.0f, grayColour));
-		newScreen.AddItem(new CreditsItem("Luis Ortega-Blanc", m_mediumText, 0.5f, secondLineY-0.14f+0.06f, null, -1.0f, grayColour));
-		newScreen.AddItem(new CreditsItem("Max Fischer", m_mediumText, 0.5f, secondLineY-0.14f+0.12f, null, -1.0f, grayColour));
-		newScreen.AddItem(new CreditsItem("Ray Collins", m_mediumText, 0.5f, secondLineY-0.14f+0.18f, null, -1.0f, grayColour));
-		newScreen.AddItem(new CreditsItem("Tom Riley", m_mediumText, 0.5f, secondLineY-0.14f+0.24f, null, -1.0f, grayColour));
-		newScreen.AddItem(new CreditsItem("Jack Morton", m_mediumText, 0.5f, secondLineY-0.14f+0.30f, null, -1.0f, grayColour));
+		newScreen.AddItem(new CreditsItem("Midoki", m_smallText, 0.5f, firstLineY-0.14f, null, -1.0f, textColour));
+		newScreen.AddItem(new CreditsItem("Oliver Hughes", m_mediumText, 0.5f, secondLineY-0.14f, null, -1.0f, textColour));
+		newScreen.AddItem(new CreditsItem("Luis Ortega-Blanc", m_mediumText, 0.5f, secondLineY-0.14f+0.06f, null, -1.0f, textColour));
+		newScreen.AddItem(new CreditsItem("Max Fischer", m_mediumText, 0.5f, secondLineY-0.14f+0.12f, null, -1.0f, textColour));
+		newScreen.AddItem(new CreditsItem("Ray Collins", m_mediumText, 0.5f, secondLineY-0.14f+0.18f, null, -1.0f, textColour));
+		newScreen.AddItem(new CreditsItem("Tom Riley", m_mediumText, 0.5f, secondLineY-0.14f+0.24f, null, -1.0f, textColour));
+		newScreen.AddItem(new CreditsItem("Jack Morton", m_mediumText, 0.5f, secondLineY-0.14f+0.30f, null, -1.0f, textColour));
 		
 		m_screenList.Add(newScreen);
 		
@@ -647,9 +647,9 @@ public class CreditsMenu : BaseMenu
 		
 		//	PixelToys
 		newScreen = new CreditsScreen("Special Thanks", "http://www.pixeltoys.com", "http://www.twitter.com/PixelToysLTD", displayTime, m_linkButton, m_twitterButton, m_bigText);
-		newScreen.AddItem(new CreditsItem("Support and Feedback", m_smallText, 0.5f, firstLineY, null, -1.0f, grayColour));
-		newScreen.AddItem(new CreditsItem("Nina Volk", m_bigText, 0.5f, secondLineY, null, -1.0f, grayColour));
-		newScreen.AddItem(new CreditsItem("Pixel Toys - Games Developer", m_smallText, 0.5f, thirdLineY, null, -1.0f, grayColour));
+		newScreen.AddItem(new CreditsItem("Support and Feedback", m_smallText, 0.5f, firstLineY, null, -1.0f, textColour));
+		newScreen.AddItem(new CreditsItem("Nina Volk", m_bigText, 0.5f, secondLineY, null, -1.0f, textColour));
+		newScreen.AddItem(new CreditsItem("Pixel Toys - Games Developer", m_smallText, 0.5f, thirdLineY, null, -1.0f, textColour));
 		
 		m_screenList.Add(newScreen);
 		
@@ -657,9 +657,9 @@ public class CreditsMenu : BaseMenu
 		
 		
 		newScreen = new CreditsScreen("Special Thanks", null, "http://www.twitter.com/ericdale", displayTime, m_linkButton, m_twitterButton, m_bigText);
-		newScreen.AddItem(new CreditsItem("Support, Feedback, and 'Device' Testing", m_smallText, 0.5f, firstLineY, null, -1.0f, grayColour));
-		newScreen.AddItem(new CreditsItem("Eric Dale", m_bigText, 0.5f, secondLineY, null, -1.0f, grayColour));
-		newScreen.AddItem(new CreditsItem("Games Developer", m_smallText, 0.5f, thirdLineY, null, -1.0f, grayColour));
+		newScreen.AddItem(new CreditsItem("Support, Feedback, and 'Device' Testing", m_smallText, 0.5f, firstLineY, null, -1.0f, textColour));
+		newScreen.AddItem(new CreditsItem("Eric Dale", m_bigText, 0.5f, secondLineY, null, -1.0f, textColour));
+		newScreen.AddItem(new CreditsItem("Games Developer", m_smallText, 0.5f, thirdLineY, null, -1.0f, textColour));
 		
 		m_screenList.Add(newScreen);
 
@@ -670,60 +670,60 @@ public class CreditsMenu : BaseMenu
 
 		// #1
 		newScreen = new CreditsScreen("Thanks", null, null, displayTime, m_linkButton, m_twitterButton, m_bigText);
-		newScreen.AddItem(new CreditsItem("Liam Foster", m_mediumText, 0.5f, secondLineY-0.14f, null, -1.0f, grayColour));
-		newScreen.AddItem(new CreditsItem("Noah Grant", m_mediumText, 0.5f, secondLineY-0.14f+0.06f, null, -1.0f, grayColour));
-		newScreen.AddItem(new CreditsItem("Ethan Blake", m_mediumText, 0.5f, secondLineY-0.14f+0.12f, null, -1.0f, grayColour));
-		newScreen.AddItem(new CreditsItem("Lucas Reid", m_mediumText, 0.5f, secondLineY-0.14f+0.18f, null, -1.0f, grayColour));
-		newScreen.AddItem(new CreditsItem("Mason Hart", m_mediumText, 0.5f, secondLineY-0.14f+0.24f, null, -1.0f, grayColour));
-		newScreen.AddItem(new CreditsItem("Henry Duval", m_mediumText, 0.5f, secondLineY-0.14f+0.30f, null, -1.0f, grayColour));
+		newScreen.AddItem(new CreditsItem("Liam Foster", m_mediumText, 0.5f, secondLineY-0.14f, null, -1.0f, textColour));
+		newScreen.AddItem(new CreditsItem("Noah Grant", m_mediumText, 0.5f, secondLineY-0.14f+0.06f, null, -1.0f, textColour));
+		newScreen.AddItem(new CreditsItem("Ethan Blake", m_mediumText, 0.5f, secondLineY-0.14f+0.12f, null, -1.0f, textColour));
+		newScreen.AddItem(new CreditsItem("Lucas Reid", m_mediumText, 0.5f, secondLineY-0.14f+0.18f, null, -1.0f, textColour));
+		newScreen.AddItem(new CreditsItem("Mason Hart", m_mediumText, 0.5f, secondLineY-0.14f+0.24f, null, -1.0f, textColour));
+		newScreen.AddItem(new CreditsItem("Henry Duval", m_mediumText, 0.5f, secondLineY-0.14f+0.30f, null, -1.0f, textColour));
 
 		m_screenList.Add(newScreen);
 
 
 		// #2
 		newScreen = new CreditsScreen("Thanks", null, null, displayTime, m_linkButton, m_twitterButton, m_bigText);
-		newScreen.AddItem(new CreditsItem("Jacob Lin", m_mediumText, 0.5f, secondLineY-0.14f, null, -1.0f, grayColour));
-		newScreen.AddItem(new CreditsItem("Harry Sutton", m_mediumText, 0.5f, secondLineY-0.14f+0.06f, null, -1.0f, grayColour));
-		newScreen.AddItem(new CreditsItem("Oscar Wells", m_mediumText, 0.5f, secondLineY-0.14f+0.12f, null, -1.0f, grayColour));
-		newScreen.AddItem(new CreditsItem("Joel Hayes", m_mediumText, 0.5f, secondLineY-0.14f+0.18f, null, -1.0f, grayColour));
-		newScreen.AddItem(new CreditsItem("Stavros Petrakis", m_mediumText, 0.5f, secondLineY-0.14f+0.24f, null, -1.0f, grayColour));
-		newScreen.AddItem(new CreditsItem("Lina Costa", m_mediumText, 0.5f, secondLineY-0.14f+0.30f, null, -1.0f, grayColour));
+		newScreen.AddItem(new CreditsItem("Jacob Lin", m_mediumText, 0.5f, secondLineY-0.14f, null, -1.0f, textColour));
+		newScreen.AddItem(new CreditsItem("Harry Sutton", m_mediumText, 0.5f, secondLineY-0.14f+0.06f, null, -1.0f, textColour));
+		newScreen.AddItem(new CreditsItem("Oscar Wells", m_mediumText, 0.5f, secondLineY-0.14f+0.12f, null, -1.0f, textColour));
+		newScreen.AddItem(new CreditsItem("Joel Hayes", m_mediumText, 0.5f, secondLineY-0.14f+0.18f, null, -1.0f, textColour));
+		newScreen.AddItem(new CreditsItem("Stavros Petrakis", m_mediumText, 0.5f, secondLineY-0.14f+0.24f, null, -1.0f, textColour));
+		newScreen.AddItem(new CreditsItem("Lina Costa", m_mediumText, 0.5f, secondLineY-0.14f+0.30f, null, -1.0f, textColour));
 		
 		m_screenList.Add(newScreen);
 
 
 		// #3
 		newScreen = new CreditsScreen("Thanks", null, null, displayTime, m_linkButton, m_twitterButton, m_bigText);
-		newScreen.AddItem(new CreditsItem("Hugo Kemp", m_mediumText, 0.5f, secondLineY-0.14f, null, -1.0f, grayColour));
-		newScreen.AddItem(new CreditsItem("Frank Nolan", m_mediumText, 0.5f, secondLineY-0.14f+0.06f, null, -1.0f, grayColour));
-		newScreen.AddItem(new CreditsItem("Emma Thorne", m_mediumText, 0.5f, secondLineY-0.14f+0.12f, null, -1.0f, grayColour));
-		newScreen.AddItem(new CreditsItem("Adrian Vale", m_mediumText, 0.5f, secondLineY-0.14f+0.18f, null, -1.0f, grayColour));
-		newScreen.AddItem(new CreditsItem("Peter Quinn", m_mediumText, 0.5f, secondLineY-0.14f+0.24f, null, -1.0f, grayColour));
-		newScreen.AddItem(new CreditsItem("Karan Iyer", m_mediumText, 0.5f, secondLineY-0.14f+0.30f, null, -1.0f, grayColour));
+		newScreen.AddItem(new CreditsItem("Hugo Kemp", m_mediumText, 0.5f, secondLineY-0.14f, null, -1.0f, textColour));
+		newScreen.AddItem(new CreditsItem("Frank Nolan", m_mediumText, 0.5f, secondLineY-0.14f+0.06f, null, -1.0f, textColour));
+		newScreen.AddItem(new CreditsItem("Emma Thorne", m_mediumText, 0.5f, secondLineY-0.14f+0.12f, null, -1.0f, textColour));
+		newScreen.AddItem(new CreditsItem("Adrian Vale", m_mediumText, 0.5f, secondLineY-0.14f+0.18f, null, -1.0f, textColour));
+		newScreen.AddItem(new CreditsItem("Peter Quinn", m_mediumText, 0.5f, secondLineY-0.14f+0.24f, null, -1.0f, textColour));
+		newScreen.AddItem(new CreditsItem("Karan Iyer", m_mediumText, 0.5f, secondLineY-0.14f+0.30f, null, -1.0f, textColour));
 
 		m_screenList.Add(newScreen);
 
 
 		// #4
 		newScreen = new CreditsScreen("Thanks", null, null, displayTime, m_linkButton, m_twitterButton, m_bigText);
-		newScreen.AddItem(new CreditsItem("Dylan Moss", m_mediumText, 0.5f, secondLineY-0.14f, null, -1.0f, grayColour));
-		newScreen.AddItem(new CreditsItem("Ross Keller", m_mediumText, 0.5f, secondLineY-0.14f+0.06f, null, -1.0f, grayColour));
-		newScreen.AddItem(new CreditsItem("Tristan Ford", m_mediumText, 0.5f, secondLineY-0.14f+0.12f, null, -1.0f, grayColour));
-		newScreen.AddItem(new CreditsItem("Callum McBride", m_mediumText, 0.5f, secondLineY-0.14f+0.18f, null, -1.0f, grayColour));
-		newScreen.AddItem(new CreditsItem("Warren Robson", m_mediumText, 0.5f, secondLineY-0.14f+0.24f, null, -1.0f, grayColour));
-		newScreen.AddItem(new CreditsItem("Miles Winter", m_mediumText, 0.5f, secondLineY-0.14f+0.30f, null, -1.0f, grayColour));
+		newScreen.AddItem(new CreditsItem("Dylan Moss", m_mediumText, 0.5f, secondLineY-0.14f, null, -1.0f, textColour));
+		newScreen.AddItem(new CreditsItem("Ross Keller", m_mediumText, 0.5f, secondLineY-0.14f+0.06f, null, -1.0f, textColour));
+		newScreen.AddItem(new CreditsItem("Tristan Ford", m_mediumText, 0.5f, secondLineY-0.14f+0.12f, null, -1.0f, textColour));
+		newScreen.AddItem(new CreditsItem("Callum McBride", m_mediumText, 0.5f, secondLineY-0.14f+0.18f, null, -1.0f, textColour));
+		newScreen.AddItem(new CreditsItem("Warren Robson", m_mediumText, 0.5f, secondLineY-0.14f+0.24f, null, -1.0f, textColour));
+		newScreen.AddItem(new CreditsItem("Miles Winter", m_mediumText, 0.5f, secondLineY-0.14f+0.30f, null, -1.0f, textColour));
 
 		m_screenList.Add(newScreen);
 
 
 		// #5
 		newScreen = new CreditsScreen("Thanks", null, null, displayTime, m_linkButton, m_twitterButton, m_bigText);
-		newScreen.AddItem(new CreditsItem("NeoGAF Indies  :D", m_mediumText, 0.5f, secondLineY-0.14f, null, -1.0f, grayColour));
+		newScreen.AddItem(new CreditsItem("NeoGAF Indies  :D", m_mediumText, 0.5f, secondLineY-0.14f, null, -1.0f, textColour));
 		
 		m_screenList.Add(newScreen);
 
 		newScreen = new CreditsScreen(string.Empty, null, null, displayTime, m_linkButton, m_twitterButton, m_bigText);
-		newScreen.AddItem(new CreditsItem(string.Empty, m_mediumText, 0.5f, secondLineY-0.14f, null, -1.0f, grayColour));
+		newScreen.AddItem(new CreditsItem(string.Empty, m_mediumText, 0.5f, secondLineY-0.14f, null, -1.0f, textColour));
 		
 		m_screenList.Add(newScreen);
 

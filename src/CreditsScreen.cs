@@ -55,7 +55,7 @@ public class CreditsScreen
 
     public bool Update(float timeDelta) //If update returns true, we move to next screen
     {
-        bool progress = false;
+        bool moveToNextScreen = false;
 
         //Declare current state
         if (m_currentState != m_nextState)
@@ -114,7 +114,7 @@ public class CreditsScreen
             case State.Pause:
                 if (m_timer > m_transitionTime * 0.5f) //Amount of time spent before moving to the next screen
                 {
-                    progress = true;
+                    moveToNextScreen = true;
                 }
                 break;
             case State.Active:
@@ -127,7 +127,7 @@ public class CreditsScreen
         }
         //Clamp progress between 0 and 1
         m_progress = Mathf.Clamp(m_progress, 0.0f, 1.0f);
-        return progress;
+        return moveToNextScreen;
     }
     public void Draw()
     {
@@ -159,9 +159,9 @@ public class CreditsScreen
 
                 if (item.m_textureHeight > 0) //If the texture height on the credit item is set
                 {
-                    float a = (float)item.m_texture.width / (float)item.m_texture.height; //Calculate aspect ratio
+                    float aspectRatio = (float)item.m_texture.width / (float)item.m_texture.height; //Calculate aspect ratio
                     itemHeight = item.m_textureHeight * Screen.height; //Scale texture height
-                    itemWidth = itemHeight * a; //Scale with height
+                    itemWidth = itemHeight * aspectRatio; //Scale with height
                 }
 
                 GUI.DrawTexture(new Rect((Screen.width * item.m_x) - (itemWidth * 0.5f),

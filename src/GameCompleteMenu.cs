@@ -66,9 +66,9 @@ public class GameCompleteMenu : BaseMenu
 		//first lets determine the scale we want to apply for a max size
 		float scale = ScreenHandler.getScale();
 		int bottomButtonOffset = (int)(64.0f * scale);
-		int dropShadowOffset = (int)(16.0f * scale);
-		int dropShadowMidOffset = (int)(8.0f * scale);
-		float backDelay = 0.3f;
+		int dropShadowDistance = (int)(16.0f * scale);
+		int pressedOffset = (int)(8.0f * scale);
+		float dropShadowAlpha = 0.3f;
 		
 		m_scaledButtonHeight = (int)(m_unpressedBackTexture.height * scale);
 		
@@ -77,9 +77,9 @@ public class GameCompleteMenu : BaseMenu
 			m_dropShadow512x128, //Texture dropShadowTexture,
 			(ScreenHandler.getScreenWidth() * 1) / 4, //int posX,
 			ScreenHandler.getScreenHeight() - (m_scaledButtonHeight / 2 + bottomButtonOffset), //int posY,
-			dropShadowOffset, //int dropShadowXOffset,
-			backDelay, //float startDelay, //can delay the start before animating the button
-			dropShadowMidOffset //int dropShadowYOffset
+			dropShadowDistance, //int dropShadowDistance,
+			dropShadowAlpha, //float dropShadowAlpha,
+			pressedOffset //int pressedOffset
 			);
 		
 		m_buttons.Add(m_backButton);
@@ -120,7 +120,7 @@ public class GameCompleteMenu : BaseMenu
 			
 			bool doneExit = false;
 			
-			bool escapeKeyDown = Input.GetKeyDown(KeyCode.LeftArrow);
+			bool leftKeyDown = Input.GetKeyDown(KeyCode.LeftArrow);
 			
 			//new continue key
 			bool continueKeyDown = Input.GetKeyDown(KeyCode.RightArrow);
@@ -137,7 +137,7 @@ public class GameCompleteMenu : BaseMenu
 			continueKeyDown |= Input.GetKeyDown(KeyCode.D);
 			continueKeyDown |= Input.GetButtonDown("Proceed");
 			
-			if (escapeKeyDown || continueKeyDown)
+			if (leftKeyDown || continueKeyDown)
 			{
 				exitFlag = true;
 				

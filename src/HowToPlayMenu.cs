@@ -72,26 +72,26 @@ public class HowToPlayMenu : BaseMenu {
 
 		float scale					= ScreenHandler.getScale();
 		int bottomSpacing			= (int)(64f * scale);
-		int glowSize				= (int)(16f * scale);
-		int glowSpeed				= (int)(8f * scale);
-		float pulsePeriod			= 0.3f;
-		int xPos2					= ScreenHandler.getScreenWidth()/2;
-		int yPos2					= ScreenHandler.getScreenHeight() - ((int)(m_unpressedBackTexture.height*scale)/2 + bottomSpacing);
+		int dropShadowDistance				= (int)(16f * scale);
+		int pressedOffset				= (int)(8f * scale);
+		float dropShadowAlpha			= 0.3f;
+		int backButtonX					= ScreenHandler.getScreenWidth()/2;
+		int backButtonY					= ScreenHandler.getScreenHeight() - ((int)(m_unpressedBackTexture.height*scale)/2 + bottomSpacing);
 
-		m_backButton				= new dalberenButton(m_unpressedBackTexture, m_dropShadow512x128, xPos2, yPos2, glowSize, pulsePeriod, glowSpeed);
+		m_backButton				= new dalberenButton(m_unpressedBackTexture, m_dropShadow512x128, backButtonX, backButtonY, dropShadowDistance, dropShadowAlpha, pressedOffset);
 		m_buttons.Add(m_backButton);
 		m_backButton.m_scale		= scale;
 
 
 
-		m_previousButton			= new dalberenButton(HowToPlayMenuSystem.Instance.g_unpressedPreviousTexture, m_dropShadow256x128, (int)(ScreenHandler.getScreenWidth()*0.15f), (int)(ScreenHandler.getScreenHeight()*0.5f), glowSize, pulsePeriod, glowSpeed);
+		m_previousButton			= new dalberenButton(HowToPlayMenuSystem.Instance.g_unpressedPreviousTexture, m_dropShadow256x128, (int)(ScreenHandler.getScreenWidth()*0.15f), (int)(ScreenHandler.getScreenHeight()*0.5f), dropShadowDistance, dropShadowAlpha, pressedOffset);
 		m_buttons.Add(m_previousButton);
 		m_previousButton.m_scale	= scale;
 		m_previousButton.m_multiPress = true;
 		m_previousButton.m_hitScaleX = 1.1f;
 		m_previousButton.m_hitScaleY = 2.0f;
 
-		m_nextButton				= new dalberenButton(HowToPlayMenuSystem.Instance.g_unpressedNextTexture, m_dropShadow256x128, (int)(ScreenHandler.getScreenWidth()*0.85f), (int)(ScreenHandler.getScreenHeight()*0.5f), glowSize, pulsePeriod, glowSpeed);
+		m_nextButton				= new dalberenButton(HowToPlayMenuSystem.Instance.g_unpressedNextTexture, m_dropShadow256x128, (int)(ScreenHandler.getScreenWidth()*0.85f), (int)(ScreenHandler.getScreenHeight()*0.5f), dropShadowDistance, dropShadowAlpha, pressedOffset);
 		m_buttons.Add(m_nextButton);
 		m_nextButton.m_scale		= scale;
 		m_nextButton.m_multiPress 	= true;
@@ -302,77 +302,77 @@ public class HowToPlayMenu : BaseMenu {
 
 		GUI.color							= new Color(1f, 1f, 1f, textDrawT);
 
-		string				text1			= string.Empty;
-		string				text2			= string.Empty;
-		string				text3			= string.Empty;
-		string				text4			= string.Empty;
-		string				text5			= string.Empty;
+		string				headingLine1			= string.Empty;
+		string				headingLine2			= string.Empty;
+		string				noteLine1			= string.Empty;
+		string				noteLine2			= string.Empty;
+		string				bodyText			= string.Empty;
 		switch(m_pages[m_currentPage]) {
 		case Page.Power:
-			text1						= "Press Right Side Of";
-			text2						= "Screen To Climb.";
-			text4						= "(Let Go To Fall.)";
+			headingLine1						= "Press Right Side Of";
+			headingLine2						= "Screen To Climb.";
+			noteLine2						= "(Let Go To Fall.)";
 			break;
 		case Page.Direction:
-			text1						= "Left Side Of Screen";
-			text2						= "Controls Direction.";
-			text4						= "(Joystick Created By Pressing Screen.)";
+			headingLine1						= "Left Side Of Screen";
+			headingLine2						= "Controls Direction.";
+			noteLine2						= "(Joystick Created By Pressing Screen.)";
 			break;
 		case Page.PowerStandalone:
-			text1						= "Press Power Button To Climb.";
-			text2						= "(Let Go To Fall.)";
-			text5						= "By default, Power is assigned to the following keys:\nCtrl, Shift, Space, Z, X, C, V, B, N, M\n\nSet up a controller using the Input tab of the startup dialog.";
+			headingLine1						= "Press Power Button To Climb.";
+			headingLine2						= "(Let Go To Fall.)";
+			bodyText						= "By default, Power is assigned to the following keys:\nCtrl, Shift, Space, Z, X, C, V, B, N, M\n\nSet up a controller using the Input tab of the startup dialog.";
 			break;
 		case Page.DirectionStandalone:
-			text1						= "Arrow Keys Control Direction.";
-			text2						= string.Empty;
-			text5						= "Set up a controller using the Input tab of the startup dialog.";
+			headingLine1						= "Arrow Keys Control Direction.";
+			headingLine2						= string.Empty;
+			bodyText						= "Set up a controller using the Input tab of the startup dialog.";
 			break;
 		case Page.CollectGems:
-			text1						= "Collect Gems...";
+			headingLine1						= "Collect Gems...";
 			break;
 		case Page.ActivatePad:
-			text1						= "Landing Pad Activates When";
-			text2						= "You Collect ALL Gems...";
+			headingLine1						= "Landing Pad Activates When";
+			headingLine2						= "You Collect ALL Gems...";
 			break;
 		case Page.LandOnPad:
-			text1						= "Land On Pad To";
-			text2						= "Complete Level...";
+			headingLine1						= "Land On Pad To";
+			headingLine2						= "Complete Level...";
 			break;
 		case Page.GreenCollision:
-			text1						= "Avoid Collisions!";
-			text3						= "(1 Second Penalty Per Collision.)";
+			headingLine1						= "Avoid Collisions!";
+			noteLine1						= "(1 Second Penalty Per Collision.)";
 			break;
 		case Page.RedCollision:
-			text1						= "Collision With Red Objects";
-			text2						= "Results In DISQUALIFICATION!";
+			headingLine1						= "Collision With Red Objects";
+			headingLine2						= "Results In DISQUALIFICATION!";
 			break;
 
 		case Page.LevelStars:
-			text1						= "Level Stars";
+			headingLine1						= "Level Stars";
 			break;
 		case Page.DifficultyStars:
-			text1						= "Difficulty Stars";
+			headingLine1						= "Difficulty Stars";
 			break;
 		case Page.GameStars:
-			text1						= "Game Stars";
+			headingLine1						= "Game Stars";
 			break;
 		case Page.GameTime:
-			text1						= "Game Time";
+			headingLine1						= "Game Time";
 			break;
 		}
 		instructionStyle.font				= m_mediumText;
 		instructionStyle.alignment			= TextAnchor.MiddleCenter;
 		GUI.color							= new Color(1f, 1f, 1f, textDrawT);
-		GUI.Label(new Rect(Screen.width * 0.5f - footerWidth * 0.5f, Screen.height * 0.08f - footerHeight * 0.5f, footerWidth, footerHeight), text1);
-		GUI.Label(new Rect(Screen.width * 0.5f - footerWidth * 0.5f, Screen.height * 0.15f - footerHeight * 0.5f, footerWidth, footerHeight), text2);
+		GUI.Label(new Rect(Screen.width * 0.5f - footerWidth * 0.5f, Screen.height * 0.08f - footerHeight * 0.5f, footerWidth, footerHeight), headingLine1);
+		GUI.Label(new Rect(Screen.width * 0.5f - footerWidth * 0.5f, Screen.height * 0.15f - footerHeight * 0.5f, footerWidth, footerHeight), headingLine2);
 		instructionStyle.font				= m_smallText;
 		GUI.color							= new Color(1f, 1f, 1f, textDrawT*0.6f);
-		GUI.Label(new Rect(Screen.width * 0.5f - footerWidth * 0.5f, Screen.height * 0.18f - footerHeight * 0.5f, footerWidth, footerHeight), text3);
+		GUI.Label(new Rect(Screen.width * 0.5f - footerWidth * 0.5f, Screen.height * 0.18f - footerHeight * 0.5f, footerWidth, footerHeight), noteLine1);
 		GUI.color							= new Color(1f, 1f, 1f, textDrawT*0.6f);
-		GUI.Label(new Rect(Screen.width * 0.5f - footerWidth * 0.5f, Screen.height * 0.22f - footerHeight * 0.5f, footerWidth, footerHeight), text4);
+		GUI.Label(new Rect(Screen.width * 0.5f - footerWidth * 0.5f, Screen.height * 0.22f - footerHeight * 0.5f, footerWidth, footerHeight), noteLine2);
 		GUI.color							= new Color(1f, 1f, 1f, textDrawT*1f);
-		GUI.Label(new Rect(Screen.width * 0.5f - bodyWidth * 0.5f, Screen.height * 0.5f - bodyHeight * 0.5f, bodyWidth, bodyHeight), text5);
+		GUI.Label(new Rect(Screen.width * 0.5f - bodyWidth * 0.5f, Screen.height * 0.5f - bodyHeight * 0.5f, bodyWidth, bodyHeight), bodyText);
 
 		// Draw any adjuncts to the instructions, centered under the PanelBG output
 		Texture				htpTexture		= m_HTTextureList[m_currentPage];
@@ -414,22 +414,22 @@ public class HowToPlayMenu : BaseMenu {
 			GUI.Label(new Rect(Screen.width*0.47f, Screen.height*0.65f-Screen.height*0.5f * 0.5f, Screen.width*0.50f, Screen.height*0.50f), "Beat Target Time");
 
 			GUI.color							= new Color(1, 1, 1, 1);
-			Texture			stTexture			= HowToPlayMenuSystem.Instance.g_starTexture;
+			Texture			starTexture			= HowToPlayMenuSystem.Instance.g_starTexture;
 			float			starScale			= m_scale*0.3f;
-			float			texWidth			= stTexture.width*starScale;
-			float			texHeight			= stTexture.height*starScale;
+			float			texWidth			= starTexture.width*starScale;
+			float			texHeight			= starTexture.height*starScale;
 			float			xTL					= ScreenHandler.getScreenWidth()*0.4f - texWidth * 0.5f;
 			float			yTL					= ScreenHandler.getScreenHeight()*0.35f - texHeight * 0.5f;
-			Rect			iTR					= new Rect(xTL, yTL, texWidth, texHeight);
-			GUI.DrawTexture(iTR, stTexture, ScaleMode.StretchToFill, true, 0);
+			Rect			starRect					= new Rect(xTL, yTL, texWidth, texHeight);
+			GUI.DrawTexture(starRect, starTexture, ScaleMode.StretchToFill, true, 0);
 			xTL					= ScreenHandler.getScreenWidth()*0.4f - texWidth * 0.5f;
 			yTL					= ScreenHandler.getScreenHeight()*0.5f - texHeight * 0.5f;
-			iTR					= new Rect(xTL, yTL, texWidth, texHeight);
-			GUI.DrawTexture(iTR, stTexture, ScaleMode.StretchToFill, true, 0);
+			starRect					= new Rect(xTL, yTL, texWidth, texHeight);
+			GUI.DrawTexture(starRect, starTexture, ScaleMode.StretchToFill, true, 0);
 			xTL					= ScreenHandler.getScreenWidth()*0.4f - texWidth * 0.5f;
 			yTL					= ScreenHandler.getScreenHeight()*0.65f - texHeight * 0.5f;
-			iTR					= new Rect(xTL, yTL, texWidth, texHeight);
-			GUI.DrawTexture(iTR, stTexture, ScaleMode.StretchToFill, true, 0);
+			starRect					= new Rect(xTL, yTL, texWidth, texHeight);
+			GUI.DrawTexture(starRect, starTexture, ScaleMode.StretchToFill, true, 0);
 
 
 
@@ -482,8 +482,8 @@ public class HowToPlayMenu : BaseMenu {
 		float				centreHeight	= 0 * m_scale;
 		float				textSpacing		= 20 * m_scale;
 		
-		float				targetHeight	= textSpacing;
-		float				instructsHeight2= centreHeight;
+		float				textX	= textSpacing;
+		float				textY= centreHeight;
 
 		instructionStyle.font				= m_smallText;
 
@@ -494,26 +494,26 @@ public class HowToPlayMenu : BaseMenu {
 		GUI.DrawTexture(new Rect(0, ScreenHandler.getScreenHeight()*(0.5f+placeholderTop), Screen.width, ScreenHandler.getScreenHeight()*0.25f), m_blankTexture, ScaleMode.StretchToFill, true, 0);
 
 		// Now actually draw the text
-		targetHeight						= ScreenHandler.getScreenWidth()*0;
-		instructsHeight2					= ScreenHandler.getScreenHeight()*(0.55f+placeholderTop);
+		textX						= ScreenHandler.getScreenWidth()*0;
+		textY					= ScreenHandler.getScreenHeight()*(0.55f+placeholderTop);
 		string				phLine1			= "Placeholder Screen!!";
 		string				phLine2			= "Work In Progress!!";
 
 		instructionStyle.font				= m_bigText;
 		instructionStyle.alignment			= TextAnchor.MiddleCenter;
 		GUI.color							= new Color(0f, 0f, 0f, overlayT);
-		GUI.Label(new Rect(targetHeight, instructsHeight2+2, instructsWidth, instructsHeight), phLine1);
+		GUI.Label(new Rect(textX, textY+2, instructsWidth, instructsHeight), phLine1);
 		GUI.color							= new Color(1f, 1f, 1f, overlayT);
-		GUI.Label(new Rect(targetHeight, instructsHeight2, instructsWidth, instructsHeight), phLine1);
+		GUI.Label(new Rect(textX, textY, instructsWidth, instructsHeight), phLine1);
 
-		targetHeight						= ScreenHandler.getScreenWidth()*0;
-		instructsHeight2					= ScreenHandler.getScreenHeight()*(0.62f+placeholderTop);
+		textX						= ScreenHandler.getScreenWidth()*0;
+		textY					= ScreenHandler.getScreenHeight()*(0.62f+placeholderTop);
 
 		instructionStyle.font				= m_mediumText;
 		instructionStyle.alignment			= TextAnchor.MiddleCenter;
 		GUI.color							= new Color(0f, 0f, 0f, overlayT);
-		GUI.Label(new Rect(targetHeight, instructsHeight2+2, instructsWidth, instructsHeight), phLine2);
+		GUI.Label(new Rect(textX, textY+2, instructsWidth, instructsHeight), phLine2);
 		GUI.color							= new Color(1f, 1f, 1f, overlayT);
-		GUI.Label(new Rect(targetHeight, instructsHeight2, instructsWidth, instructsHeight), phLine2);
+		GUI.Label(new Rect(textX, textY, instructsWidth, instructsHeight), phLine2);
 	}
 }

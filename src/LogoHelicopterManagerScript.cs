@@ -6,8 +6,8 @@ public class LogoHelicopterManagerScript : MonoBehaviour {
 	
 	void Start () {
 		
-		HeliController scripti = m_heli.GetComponent("HeliController") as HeliController;
-		scripti.enabled = false;
+		HeliController heliController = m_heli.GetComponent("HeliController") as HeliController;
+		heliController.enabled = false;
 		m_heli.rigidbody.useGravity = false;
 	}
 	

@@ -36,10 +36,10 @@ public class UnlockMenu : BaseMenu
 	{
 		ScreenHandler.poke ();
 		
-		if ((ScreenHandler.getScreenType () == ScreenHandler.ScreenType.ScreenTypeSmall)) {
+		if (ScreenHandler.getScreenType () == ScreenHandler.ScreenType.ScreenTypeSmall) {
 			m_bigText = (Font)Resources.Load ("Fonts/Asap40/Asap40");
 			m_mediumText = (Font)Resources.Load ("Fonts/Asap30/Asap30");
-		} else if ((ScreenHandler.getScreenType () == ScreenHandler.ScreenType.ScreenTypeLarge)) {
+		} else if (ScreenHandler.getScreenType () == ScreenHandler.ScreenType.ScreenTypeLarge) {
 			m_bigText = (Font)Resources.Load ("Fonts/Asap80/Asap80");
 			m_mediumText = (Font)Resources.Load ("Fonts/Asap60/Asap60");
 		} else {
@@ -61,13 +61,13 @@ public class UnlockMenu : BaseMenu
 		
 		float scale = ScreenHandler.getScale ();
 		int padding = (int)(64.0f * scale);
-		int fontSize = (int)(16.0f * scale);
-		int playWordsSpace = (int)(8.0f * scale);
-		float pressDepth = 0.3f;
+		int dropShadowDistance = (int)(16.0f * scale);
+		int pressedOffset = (int)(8.0f * scale);
+		float dropShadowAlpha = 0.3f;
 		
 		m_scaledButtonHeight = (int)(m_unpressedBackTexture.height * scale);
 
-		m_backButton = new dalberenButton (m_unpressedBackTexture, m_dropShadow512x128, ScreenHandler.getScreenWidth () * 3 / 4, (ScreenHandler.getScreenHeight () - (m_scaledButtonHeight / 2 + padding)), fontSize, pressDepth, playWordsSpace);
+		m_backButton = new dalberenButton (m_unpressedBackTexture, m_dropShadow512x128, ScreenHandler.getScreenWidth () * 3 / 4, (ScreenHandler.getScreenHeight () - (m_scaledButtonHeight / 2 + padding)), dropShadowDistance, dropShadowAlpha, pressedOffset);
 		m_buttons.Add (m_backButton);
 		
 		m_backButton.m_scale = scale;
@@ -122,7 +122,7 @@ public class UnlockMenu : BaseMenu
 			bool exitReleased = false;
 			bool exitPressed = false;
 			
-			bool hitTheTrickKey = Input.GetKeyDown (KeyCode.LeftArrow);
+			bool leftKeyDown = Input.GetKeyDown (KeyCode.LeftArrow);
 			bool proceedKey = Input.GetKeyDown (KeyCode.RightArrow);
 			proceedKey |= Input.GetKeyDown (KeyCode.A);
 			proceedKey |= Input.GetKeyDown (KeyCode.Z);
@@ -137,7 +137,7 @@ public class UnlockMenu : BaseMenu
 			proceedKey |= Input.GetKeyDown (KeyCode.D);
 			proceedKey |= Input.GetButtonDown ("Proceed");
 			
-			if (hitTheTrickKey || proceedKey) {
+			if (leftKeyDown || proceedKey) {
 				exitReleased = true;
 				
 				switch (m_unlock) {
